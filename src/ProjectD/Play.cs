@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System;
 using System.Xml.Serialization;
-using ZDatabase;
 
 public partial class Play : MonoBehaviour {
 	void Update_mode() {

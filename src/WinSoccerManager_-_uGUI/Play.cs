@@ -1,11 +1,9 @@
 using UnityEngine;
 using UnityEngine.UI;
-using MiniJSON;
 using UnityEngine.SocialPlatforms;
 
 #if UNITY_5 || UNITY_IOS || UNITY_IPHONE || UNITY_TVOS
 #if UNITY_IOS || UNITY_IPHONE || UNITY_TVOS
-using Prime31;
 #endif
 #endif
 

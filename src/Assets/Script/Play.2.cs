@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using ZDatabase;
 
 
 public partial class Play : MonoBehaviour

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using MiniJSON;
 
 public partial class Play : MonoBehaviour {
   int SPEED1;

@@ -1,4 +1,3 @@
-using ZDatabase;
 using UnityEngine;
 
 public partial class Play : MonoBehaviour {

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using ZDatabase;
-using Lasp;
 using UnityEngine.UI;
 
 public partial class Play : MonoBehaviour {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ZDatabase;
 
 public partial class Play : MonoBehaviour
 {
