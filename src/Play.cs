@@ -64,7 +64,7 @@ public partial class Play : MonoBehaviour {
 			}
 		}
 		if (bKick == true) {
-			pos = m_player_[n, m_ai.nPlayer].pos + GetUnitVector(GetAngle(m_player_[n, m_ai.nPlayer].pos, m_ai.pos)) * 10f;
+			pos = (Vector2) m_player_[n, m_ai.nPlayer].pos + GetUnitVector(GetAngle(m_player_[n, m_ai.nPlayer].pos, m_ai.pos)) * 10f;
 			input.nX = (int) pos.x;
 			input.nY = (int) pos.y;
 			input.nState = 1;
@@ -188,7 +188,7 @@ public partial class Play : MonoBehaviour {
 		success4 = 1f;
 		return success0 * 6.0f + success1 * 3.5f + success2 * 2.0f + success3 * 0.5f + success4 * 1.0f;
 	}
-	private float GetPassSuccess(float speed, float speed2, float angle2, float angle3, bool bOffsideLine, Vector2 posKick, Vector2 pos, Vector2 vec, Vector2 posGoal, int n, ref Vector2[,] posPlayer_, float speedPlayer, bool bLob) {
+	private float GetPassSuccess(float speed, float speed2, float angle2, float angle3, bool bOffsideLine, Vector2 posKick, Vector2 pos, Vector2 vec, Vector2 posGoal, int n, ref Vector2[,] posPlayer_, float speedPlayer, bool bLob = false) {
 		float success0, success1, success2, success3, success4;
 		float angle, length1, length2;
 		Vector2 pos1, vec1;
@@ -261,7 +261,7 @@ public partial class Play : MonoBehaviour {
 		}
 		return success0 * 1.25f + success1 * 0.8f + success2 * 0.5f + success3 * 0.5f;
 	}
-	private int GetIndexBallMove(float length, float s0, float sd) {
+	private int GetIndexBallMove(float length, float s0 = 0f, float sd = 0f) {
 		if (s0 == 0.0f) {
 			s0 = GetKickSpeed((int) Min(15f, length / 2.51f), 0.0f, 0);
 		}
@@ -276,7 +276,7 @@ public partial class Play : MonoBehaviour {
 	}
 	private void GetComInputDataSetplayed(ref INPUTDATA input, int n) {
 	}
-	private float GetInterceptSpeed(Vector2 pos0, Vector2 pos1, Vector2 pos2, float speedShot, int nVAngle) {
+	private float GetInterceptSpeed(Vector2 pos0, Vector2 pos1, Vector2 pos2, float speedShot, int nVAngle = 0) {
 		Vector2 pos, vec, vec2, vec4;
 		float m_speed0, jumpSpeed, jumpTime;
 		float speed, speed1;
@@ -332,7 +332,7 @@ public partial class Play : MonoBehaviour {
 		}
 		return speed1;
 	}
-	private float GetInterceptSpeed(out Vector2 pos, Vector2 pos0, Vector2 pos1, Vector2 pos2, float speedShot, int nVAngle) {
+	private float GetInterceptSpeed(out Vector2 pos, Vector2 pos0, Vector2 pos1, Vector2 pos2, float speedShot = 0f, int nVAngle = 0) {
 		float speed;
 		if (nVAngle > 0) {
 			float m_speed0, jumpSpeed, jumpTime;
@@ -404,7 +404,7 @@ public partial class Play : MonoBehaviour {
 		m_nBallCollide = 0;
 		m_ballSv.Clone2(ref m_ball);
 	}
-	private void CalcBall(ref BALL ball, int timeDelta, bool bIsGoal) {
+	private void CalcBall(ref BALL ball, int timeDelta, bool bIsGoal = false) {
 		float angle;
 		Vector3 posSv;
 		angle = Mathf.Atan2(ball.speed, - ball.jump);

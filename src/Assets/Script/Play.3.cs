@@ -344,6 +344,17 @@ public partial class Play : MonoBehaviour {
 		return Mathf.Pow( ( p2.x - p1.x ) * ( p2.x - p1.x ) + ( p2.y - p1.y ) * ( p2.y - p1.y ) + ( p2.z - p1.z ) * ( p2.z - p1.z ), 0.5f );
 	}
 
+	//選手・ボールとフィールドの点の距離（高さは見ない）
+	float GetLength( Vector3 p1, Vector2 p2 )
+	{
+		return GetLength( ( Vector2 )p1, p2 );
+	}
+
+	float GetLength( Vector2 p1, Vector3 p2 )
+	{
+		return GetLength( p1, ( Vector2 )p2 );
+	}
+
 	//pos0をpos1とpos2を結ぶ直線に対する垂線を下ろした座標pos/pos_と、その距離を求める。‘pos1’と‘pos2’が同じ座標ではダメ
 	float GetLength( out Vector2 pos, Vector2 pos0, Vector2 pos1, Vector2 pos2, bool bScope )
 	{

@@ -451,7 +451,7 @@ public partial class Play : MonoBehaviour
 		}
 	}
 
-	private bool IsShotedArea(int n, Vector2 pos, float fAdjust)
+	private bool IsShotedArea(int n, Vector2 pos, float fAdjust = 0f)
 	{
 		if (n == 0)
 		{

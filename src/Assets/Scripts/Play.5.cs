@@ -167,7 +167,7 @@ public partial class Play : MonoBehaviour
         bool bStop = GetLength(player.move) < g_base.speedRun / 5;
 
         // 이동 방향으로 몸이 좌우로 흔들리는 각도 설정
-        if (player.bStateSub_[(int)tagBtnState.PROTECTING] && bStop) {
+        if (player.bStateSub_[(int)STATESUB.PROTECTING] && bStop) {
             angleLeanMove = 0;
         }
         else {
@@ -213,7 +213,7 @@ public partial class Play : MonoBehaviour
         if (!bStop) {
             angle = GetAngle(player.move);
         }
-        else if (player.bStateSub_[(int)tagBtnState.PASS]) {
+        else if (player.bStateSub_[(int)STATESUB.PASS]) {
             angle = m_team_[n].angleEye;
         }
         else {
@@ -286,10 +286,10 @@ public partial class Play : MonoBehaviour
         m_meshPlayer_[n, i].animation[m_sAnimation_[n, i]].wrapMode = WrapMode.Loop;
 
         switch (player.nState) {
-        case (int)tagPlayerState.SOMEONEPASS:
+        case (int)PLAYER_STATE.SOMEONEPASS:
             if (bStop ||
-                n == 0 && m_nMode == (int)tagMode.REDKICKOFF ||
-                n == 1 && m_nMode == (int)tagMode.YELLOWKICKOFF) {
+                n == 0 && m_nMode == (int)MODE.KI_C0 ||
+                n == 1 && m_nMode == (int)MODE.KI_C1) {
                 angle = GetAngle(player.pos, GetGoalPos(n));
             }
             else {
@@ -297,27 +297,27 @@ public partial class Play : MonoBehaviour
             }
             break;
 
-        case (int)tagPlayerState.KICK:
-            if (m_team_[n].nNext > 0 || player.bStateSub_[(int)tagBtnState.PASS]) {
+        case (int)PLAYER_STATE.KICK:
+            if (m_team_[n].nNext > 0 || player.bStateSub_[(int)STATESUB.PASS]) {
                 angle = GetAngle(m_team_[n].ballNext_[0].vec);
             }
             else {
-                goto case (int)tagPlayerState.NEXTBALL;
+                goto case (int)PLAYER_STATE.NEXTBALL;
             }
             break;
 
-        case (int)tagPlayerState.NEXTBALL:
+        case (int)PLAYER_STATE.NEXTBALL:
             if (player.vecTouch.z < player.param.height / 2) {
                 angle = m_team_[n].angleEye;
             }
             else {
-                goto case (int)tagPlayerState.CATCH;
+                goto case (int)PLAYER_STATE.CATCH;
             }
             break;
 
-        case (int)tagPlayerState.PROTECT:
+        case (int)PLAYER_STATE.PROTECT:
             if (g_.nOperation != 2 && n == 0 && m_nClicking == 0) {
-                if (player.bStateSub_[(int)tagBtnState.PASS]) {
+                if (player.bStateSub_[(int)STATESUB.PASS]) {
                     angle = m_team_[n].angleEye;
                 }
                 else if (bStop) {
@@ -328,13 +328,13 @@ public partial class Play : MonoBehaviour
                 }
             }
             else {
-                goto case (int)tagPlayerState.CATCH;
+                goto case (int)PLAYER_STATE.CATCH;
             }
             break;
 
-        case (int)tagPlayerState.CATCH:
+        case (int)PLAYER_STATE.CATCH:
         default:
-            if (m_nLastBallTouch == n && i == m_team_[n].nSel && player.nState != (int)tagPlayerState.SHOOT) {
+            if (m_nLastBallTouch == n && i == m_team_[n].nSel && player.nState != (int)PLAYER_STATE.SHOOT) {
                 if (m_team_[n].nNext > 0) {
                     angle = GetAngle(m_team_[n].ballNext_[0].vec);
                 }
@@ -348,21 +348,21 @@ public partial class Play : MonoBehaviour
             break;
         }
 
-        if (m_nMode == (int)tagMode.NORMAL && m_nLastBallTouch != n && player.nPosition == 3) {
+        if (m_nMode == (int)MODE.NORMAL && m_nLastBallTouch != n && player.nPosition == 3) {
             angle = GetAngle(player.pos, m_posLastBallTouch);
         }
 
         // 첫 킥인출프 시 TRY 골라인을 보도록
-        if (m_nMode == (int)tagMode.REDKICKOFF && player.angleLean < 0.5235988f) {
-            if (n == (int)tagTeam.RED) {
+        if (m_nMode == (int)MODE.KI_C0 && player.angleLean < 0.5235988f) {
+            if (n == 0) {
                 angle = GetAngle(player.pos, GetGoalPos(n));
             }
             else {
                 angle = GetAngle(player.pos, new Vector2());
             }
         }
-        else if (m_nMode == (int)tagMode.YELLOWKICKOFF && player.angleLean < 0.5235988f) {
-            if (n == (int)tagTeam.YELLOW) {
+        else if (m_nMode == (int)MODE.KI_C1 && player.angleLean < 0.5235988f) {
+            if (n == 1) {
                 angle = GetAngle(player.pos, GetGoalPos(n));
             }
             else {
@@ -447,7 +447,7 @@ public partial class Play : MonoBehaviour
                 }
 
             }
-            if (player.nState == (int)tagPlayerState.CATCH)
+            if (player.nState == (int)PLAYER_STATE.CATCH)
             {
                 if (m_time % 500 <= m_timeDelta)
                 {
@@ -476,7 +476,7 @@ public partial class Play : MonoBehaviour
                     }
                     else
                     {
-                        if (m_nMode != (int)tagMode.NORMAL)
+                        if (m_nMode != (int)MODE.NORMAL)
                         {
                             player.nAnimMotion = 0;
                         }
@@ -496,7 +496,7 @@ public partial class Play : MonoBehaviour
             }
             else if (GetLength(player.pos, m_ball.pos) < 6)
             {
-                if (player.nState == (int)tagPlayerState.STOP || player.nState == (int)tagPlayerState.TACKLED)
+                if (player.nState == (int)PLAYER_STATE.STOP || player.nState == (int)PLAYER_STATE.TACKLED)
                 {
                     float dirAnim = 0;
 
@@ -510,7 +510,7 @@ public partial class Play : MonoBehaviour
                     }
                     float dirBall;
 
-                    if (team.ball.speed < g_base.speedRun / 2 || player.nState == (int)tagPlayerState.STOP || Mathf.Abs(GetCalcAngle(GetAngle(player.pos, m_ball.pos) - GetAngle(player.posMoveTo, m_ball.pos))) > (float)Math.PI * 3 / 4)
+                    if (team.ball.speed < g_base.speedRun / 2 || player.nState == (int)PLAYER_STATE.STOP || Mathf.Abs(GetCalcAngle(GetAngle(player.pos, m_ball.pos) - GetAngle(player.posMoveTo, m_ball.pos))) > (float)Math.PI * 3 / 4)
                     {
                         dirBall = GetAngle(player.pos, m_ball.pos);
                     }
@@ -645,7 +645,7 @@ public partial class Play : MonoBehaviour
             }
         }
 
-        if ((player.nState == (int)tagPlayerState.CHANCLE || player.nState == (int)tagPlayerState.QUICKTHROWIN) && player.timeAnimKick < m_time)
+        if ((player.nState == (int)PLAYER_STATE.CHANCLE || player.nState == (int)PLAYER_STATE.QUICKTHROWIN) && player.timeAnimKick < m_time)
         {
             player.timeAnimEnd += timeDelta;
         }
@@ -653,7 +653,7 @@ public partial class Play : MonoBehaviour
         {
             player.timeAnimEnd += timeDelta;
         }
-        else if (player.nState == (int)tagPlayerState.FINALKICK && player.timeAnimKick < m_time)
+        else if (player.nState == (int)PLAYER_STATE.FINALKICK && player.timeAnimKick < m_time)
         {
             player.timeAnimEnd += timeDelta;
         }

@@ -1,0 +1,13 @@
+/// <summary>
+/// 選手の能力（1 つ上は +1）
+/// </summary>
+public enum ID_SKILL : int
+{
+    LOW = 0,
+    MEDIUM,
+    HIGH,
+    VERY_HIGH,
+    S,
+    SS,
+    SSS,
+}

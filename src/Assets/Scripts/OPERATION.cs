@@ -1,0 +1,7 @@
+/// <summary>
+/// 操作方法（g_.nOperation: 0 スタイラス 1 タッチ 2 マウス）
+/// </summary>
+public enum OPERATION : int
+{
+	WIPE = 1,			// 指でなぞるタッチ: リスタートでカーソルをボールに戻さない（ProjectD/Play.cs:410）
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// スペースへの走り: 操作としては RUN（input.nState、Play-input.cs:318 の 9）、走っている選手は STRETCH（player.nState）
+/// </summary>
+public enum STATE : int
+{
+	RUN = (int)TYPESTATE.DRAG,
+	STRETCH = (int)PLAYER_STATE.RUN,
+}

@@ -1,2 +1,0 @@
-// TEMPORARY shells (GameManager-state helper replaces these)
-public static class ZDatabase{} public class SingletonMonoBehaviour<T> : UnityEngine.MonoBehaviour {}

@@ -1,0 +1,30 @@
+// Stand-in for the AppLovin ads SDK (AppLovin): no interstitial is ever loaded.
+public static class AppLovin
+{
+    // The object that the SDK would send its events to.
+    public static string listener { get; private set; }
+
+    public static void InitializeSdk()
+    {
+    }
+
+    public static void SetUnityAdListener(string gameObjectName)
+    {
+        listener = gameObjectName;
+    }
+
+    // No ad network here: nothing is loaded.
+    public static void LoadRewardedInterstitial()
+    {
+    }
+
+    public static bool HasPreloadedInterstitial()
+    {
+        return false;
+    }
+
+    // Never loaded, so nothing to show.
+    public static void ShowInterstitial()
+    {
+    }
+}
