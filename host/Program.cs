@@ -86,7 +86,7 @@ public static class Host
 			case "click":
 				foreach (MonoBehaviour script in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>())
 					if (script is scriptShot || script is Play)
-						script.SendMessage(w[1]);
+						script.gameObject.SendMessage(w[1]);
 				Frames(1);
 				break;
 			case "touch":
@@ -139,10 +139,10 @@ public static class Host
 	// The ball of the play scene, where there is one (the host reads the scene's state as Unity's inspector would).
 	static string Ball()
 	{
-		Play play = UnityEngine.Object.FindObjectOfType<Play>();
+		Play play = (Play)UnityEngine.Object.FindObjectOfType(typeof(Play));
 		if (play == null)
 			return "-";
-		object ball = typeof(Play).GetField("m_ball", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(play);
-		return ball.GetType().GetField("pos").GetValue(ball) + " h " + ball.GetType().GetField("height").GetValue(ball);
+		BALL ball = (BALL)typeof(Play).GetField("m_ball", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(play);
+		return ball.pos.ToString();
 	}
 }

@@ -40,6 +40,7 @@ namespace UnityEngine
             foreach (MonoBehaviour b in scripts)
                 if (Runs(b) && b.m_bStarted) b.Call("LateUpdate");
             s_bInFrame = false;
+            UI.Text.ShowChanged();
             Input.EndFrame();
             SceneManager.LoadPending();
         }

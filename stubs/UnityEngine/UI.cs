@@ -5,20 +5,7 @@ using UnityEngine.UI;
 namespace UnityEngine
 {
     // A disabled canvas hides the UI below it.
-    public class Canvas : Behaviour
-    {
-        internal override void OnEnabledChanged()
-        {
-            if (enabled) ShowTexts(transform);
-        }
-
-        static void ShowTexts(Transform t)
-        {
-            foreach (Component c in t.gameObject.m_components)
-                if (c is Text text) text.ShowIfShown();
-            foreach (Transform child in t.m_children) ShowTexts(child);
-        }
-    }
+    public class Canvas : Behaviour { }
 }
 
 namespace UnityEngine.UI
@@ -32,33 +19,34 @@ namespace UnityEngine.UI
     {
         public Color color { get; set; } = Color.white;
 
-        string m_text = "";
-        public string text
+        public string text { get; set; } = "";
+
+        string m_shown;     // what the player saw at the end of the last frame; null while hidden
+
+        // At the end of each frame: prints "path/of/object: text" for each text that the player sees now and didn't
+        // see so: enabled, active, under no disabled canvas, not empty.
+        internal static void ShowChanged()
         {
-            get => m_text;
-            set
-            {
-                if (value == m_text) return;
-                m_text = value;
-                ShowIfShown();
-            }
+            foreach (GameObject go in GameObject.s_objects)
+                foreach (Component c in go.m_components)
+                    if (c is Text t)
+                    {
+                        string shown = t.Path();
+                        if (shown != null && shown != t.m_shown) StubHost.Print(shown);
+                        t.m_shown = shown;
+                    }
         }
 
-        internal override void OnShown() { ShowIfShown(); }
-
-        internal override void OnEnabledChanged() { ShowIfShown(); }
-
-        // Prints "path/of/object: text" when the player can see it: enabled, active, under no disabled canvas.
-        internal void ShowIfShown()
+        string Path()
         {
-            if (!enabled || !gameObject.activeInHierarchy || m_text == "") return;
+            if (!enabled || !gameObject.activeInHierarchy || text == "" || text == null) return null;
             string path = gameObject.name;
             for (Transform t = transform; t != null; t = t.parent)
             {
-                if (t.gameObject.m_components.Exists(c => c is Canvas cv && !cv.enabled)) return;
+                if (t.gameObject.m_components.Exists(c => c is Canvas cv && !cv.enabled)) return null;
                 if (t != transform) path = t.gameObject.name + "/" + path;
             }
-            StubHost.Print(path + ": " + m_text);
+            return path + ": " + text;
         }
     }
 }

@@ -3,7 +3,7 @@ using System;
 
 public partial class Play : MonoBehaviour
 {
-    // 判定の元：蹴る選手・ボールに触れる時刻と位置・今の全選手の位置
+    // 判定の元：蹴る選手・ボールに触れる時刻と位置・その時の全選手の位置
     private void SetAiKickPos(int n, int i, int time, Vector2 pos, Vector3 vecTouch)
     {
         m_ai.player = new PLAYER();
@@ -16,7 +16,7 @@ public partial class Play : MonoBehaviour
         {
             for (int j = 0; j < m_nPlayerCount2_[t]; j++)
             {
-                m_ai.posPlayer_[t, j] = (Vector2)m_player_[t, j].pos;
+                m_ai.posPlayer_[t, j] = (Vector2)m_player_[t, j].pos + m_player_[t, j].move * (time - m_time);
             }
         }
     }
@@ -58,7 +58,7 @@ public partial class Play : MonoBehaviour
     // ダイレクトシュート・ダイレクトパス
     private bool GetComInputDataDirectKick(int n)
     {
-        return GetComInputDataKickPos(ref m_input_[n], n, m_team_[n].nSel, 34);
+        return GetComInputDataKickPos(ref m_input_[n], n, m_team_[n].nSel, 34);	// ボールを待って蹴る
     }
 
     // 決めておいたパス先・シュートを、今蹴れるか
@@ -70,7 +70,7 @@ public partial class Play : MonoBehaviour
     // 決めておいたダイレクトのパス先・シュートを、今蹴れるか
     private bool GetComInputDataReserve2(int n)
     {
-        return GetComInputDataKickPos(ref m_input_[n], n, m_team_[n].nSel, 34);
+        return GetComInputDataKickPos(ref m_input_[n], n, m_team_[n].nSel, 34);	// ボールを待って蹴る
     }
 
     // セットプレー
