@@ -64,9 +64,10 @@ public class GameManagerTests : GameTest
 	public void AValueTamperedWithInTheFileReadsAsTheDefault()
 	{
 		ZDatabase.WriteEnc("nItemRemoveAds", 1);
-		string saved = System.IO.File.ReadAllText(m_sPrefs);
-		System.IO.File.WriteAllText(m_sPrefs, saved.Replace("\"A", "\"B").Replace("\"Q", "\"R"));
-		PlayerPrefs.Reload();
+		string field = PlayerPrefs.GetString("ZDatabase.fields").TrimStart(',');
+		char[] value = PlayerPrefs.GetString(field).ToCharArray();
+		value[2] = value[2] == 'A' ? 'B' : 'A';
+		PlayerPrefs.SetString(field, new string(value));
 		Assert.Equal(0, ZDatabase.ReadEncInt("nItemRemoveAds", 0));
 	}
 
