@@ -134,7 +134,8 @@ public static class Host
 	static float F(string s) => float.Parse(s, CultureInfo.InvariantCulture);
 
 	static string Status() =>
-		"score " + g_.nRondoScore + "  tries " + g_.nTry + "  top " + g_.nTopRondoScore + "  ball " + Ball();
+		"score " + g_.nRondoScore + "  tries " + g_.nTry + "  top " + g_.nTopRondoScore + "  ball " + Ball() +
+		"  camera " + (Camera.main == null ? "-" : Camera.main.transform.position.ToString());
 
 	// The ball of the play scene, where there is one (the host reads the scene's state as Unity's inspector would).
 	static string Ball()

@@ -1,4 +1,4 @@
-// Stand-in for the Unity Ads SDK (UnityEngine.Advertisements.Advertisement): no ad is ever ready.
+// Stand-in for the Unity Ads SDK (UnityEngine.Advertisements.Advertisement): no ad is ever ready (a look for one is told to the host).
 namespace UnityEngine.Advertisements
 {
     public static class Advertisement
@@ -12,6 +12,7 @@ namespace UnityEngine.Advertisements
 
         public static bool isReady()
         {
+            StubHost.Print("ad: no Unity ad ready");
             return false;
         }
 

@@ -1,4 +1,4 @@
-// Stand-in for the AppLovin ads SDK (AppLovin): no interstitial is ever loaded.
+// Stand-in for the AppLovin ads SDK (AppLovin): no interstitial is ever loaded (a look for one is told to the host).
 public static class AppLovin
 {
     // The object that the SDK would send its events to.
@@ -20,6 +20,7 @@ public static class AppLovin
 
     public static bool HasPreloadedInterstitial()
     {
+        UnityEngine.StubHost.Print("ad: no AppLovin interstitial loaded");
         return false;
     }
 

@@ -1,5 +1,5 @@
 // Stand-in for the engine's social API (UnityEngine.Social, UnityEngine.SocialPlatforms) that Google Play Games plugs into.
-// Its own platform (Local) has no service behind it: not signed in, a score report fails.
+// Its own platform (Local) has no service behind it: not signed in, a score report fails (told to the host).
 using System;
 
 namespace UnityEngine.SocialPlatforms
@@ -21,7 +21,11 @@ namespace UnityEngine.SocialPlatforms
 
         public void Authenticate(Action<bool> callback) { callback(false); }
 
-        public void ReportScore(long score, string board, Action<bool> callback) { callback(false); }
+        public void ReportScore(long score, string board, Action<bool> callback)
+        {
+            StubHost.Print("leaderboard " + board + ": score " + score + " not reported (not signed in)");
+            callback(false);
+        }
     }
 }
 

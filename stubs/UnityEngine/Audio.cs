@@ -1,4 +1,4 @@
-// Stand-in for Unity's engine (AudioSource, AudioClip): nothing is played; a sound that starts is told to the host
+// Stand-in for Unity's engine (AudioSource, AudioClip): nothing is played; a sound that starts or stops is told to the host
 // (StubHost.Print). Only the members the game uses.
 namespace UnityEngine
 {
@@ -17,6 +17,10 @@ namespace UnityEngine
             StubHost.Print("sound: " + clip?.name);
         }
 
-        public void Stop() { isPlaying = false; }
+        public void Stop()
+        {
+            if (isPlaying) StubHost.Print("sound stopped: " + clip?.name);
+            isPlaying = false;
+        }
     }
 }

@@ -20,6 +20,7 @@ namespace UnityEngine
     public class Behaviour : Component
     {
         bool m_bEnabled = true;
+        internal bool m_bSeen;      // the player saw it at the end of the last frame (canvases and images)
 
         public bool enabled
         {
