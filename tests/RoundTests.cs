@@ -1,6 +1,7 @@
 // The shooting round as a player plays it from the host: a goal, a miss, game over after five misses,
-// and the first seconds of stage 1-1, when InputMain takes no touch.
+// the first seconds of stage 1-1, when InputMain takes no touch, and a run to space (a swipe from a teammate).
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -48,5 +49,17 @@ public class RoundTests : GameTest
 		string output = Run(PLAY + "wait 1000\nflick 240 60 240 200 100\nwait 5000\n");
 		Assert.StartsWith("score 0  tries 5  top 0  ball (-0.00, -12.44, 0.13)", Status(output));
 		Assert.Equal(1, g_play.nTime);
+	}
+
+	[Fact]
+	public void ASwipeFromATeammateSendsHimRunningThatWay()
+	{
+		ZDatabase.WriteEnc("nTopRondoScore", 180);	// stage 2-3, where run to space comes in
+		PlayerPrefs.SetInt("nLastRondoScore", 180);
+		Run(PLAY + "wait 5500\nflick 392 83 392 170 150\nwait 2000\n");	// from the left-hand teammate (-6.1, -6.8) up the screen
+		Play play = (Play)Object.FindObjectOfType(typeof(Play));
+		PLAYER runner = ((PLAYER[,])typeof(Play).GetField("m_player_", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(play))[0, 1];
+		Assert.Equal((int)STATE.STRETCH, runner.nState);
+		Assert.True(runner.pos.y < -12f, "the runner stayed at " + runner.pos);
 	}
 }

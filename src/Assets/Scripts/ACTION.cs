@@ -4,7 +4,7 @@
 /// </summary>
 public enum ACTION : int
 {
-	SLIDE = (int)PLAYER_STATE.SLIDE,
+	SLIDE = (int)PLAYER_STATE.BLOWN_AWAY2,	// 滑っている間（CalcPlayerAction が 18 から 40 に）: CheckFoul は蹴る時刻の 250ms 後に見る
 	SCORCH = (int)PLAYER_STATE.SCORCH,
 	MISS = (int)PLAYER_STATE.MISS,
 	CATCH = (int)PLAYER_STATE.CATCH,

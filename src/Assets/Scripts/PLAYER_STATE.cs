@@ -56,7 +56,7 @@ public enum PLAYER_STATE : int
 	SUB_CHANGE_INTERFERENCE1 = KICKED,
 	PK = SLOW_TO,
 	KICK_END = MOVE_TO,		// キャンセル（Play.7.cs:525）
-	RUN = DASH_TO,			// スペースへ走る（Play.7.cs:468）
+	RUN = 22,				// スペースへ走り出す（Play.7.cs:468）: InputRun は状態だけ変えるので、向き・速さは CalcPlayerAction が入力から（走る間は DASH_TO）
 	SOMEONEPASS = WAIT_TO,	// パスを待つ（Play.5.cs:289）
 	NEXTBALL = RECEIVE,
 	SHOOT = SHOOTABLE_TO,

@@ -366,6 +366,13 @@ public partial class Play : MonoBehaviour
 			}
 			break;
 
+		case 22:	//	スペースへ走り出す（入力の向きへ）
+			player.vec = GetUnitVector( input.nDribbleAngle * 3.1415927f / 128 );
+			player.speed = player.param.speed2;
+			player.accelerate = player.param.accelerate2;
+			player.nState = 44;	// dash__to
+			break;
+
 		case 24:	//	jump_to
 			if( player.jump == 0 )
 			{
@@ -626,7 +633,7 @@ public partial class Play : MonoBehaviour
 		//	スペースへ走る選手
 		for( int i = 0; i < m_nPlayerCount2_[ n ]; i ++ )
 		{
-			bool bRun = ( m_player_[ n, i ].nState == (int)PLAYER_STATE.RUN );
+			bool bRun = ( m_player_[ n, i ].nState == (int)STATE.STRETCH );
 			m_planeCursorRun_[ i ].renderer.enabled = bRun;
 			m_planeCursorRun2_[ i ].renderer.enabled = bRun;
 			if( bRun )

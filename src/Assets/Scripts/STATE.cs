@@ -4,5 +4,5 @@
 public enum STATE : int
 {
 	RUN = (int)TYPESTATE.DRAG,
-	STRETCH = (int)PLAYER_STATE.RUN,
+	STRETCH = (int)PLAYER_STATE.DASH_TO,
 }
