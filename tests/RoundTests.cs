@@ -1,5 +1,6 @@
 // The shooting round as a player plays it from the host: a goal, a miss, game over after five misses,
-// the first seconds of stage 1-1, when InputMain takes no touch, and a run to space (a swipe from a teammate).
+// the first seconds of stage 1-1, when InputMain takes no touch, a run to space (a swipe from a teammate), a keeper's save.
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -61,5 +62,36 @@ public class RoundTests : GameTest
 		PLAYER runner = ((PLAYER[,])typeof(Play).GetField("m_player_", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(play))[0, 1];
 		Assert.Equal((int)STATE.STRETCH, runner.nState);
 		Assert.True(runner.pos.y < -12f, "the runner stayed at " + runner.pos);
+	}
+
+	// Hands the host a script and runs an action on each line "# ..." (a comment to the host) as the host reads it.
+	sealed class Hooked : StringReader
+	{
+		readonly System.Action<string> m_hook;
+		public Hooked(string script, System.Action<string> hook) : base(script) { m_hook = hook; }
+		public override string ReadLine() { string line = base.ReadLine(); if (line != null && line.StartsWith("# ")) m_hook(line); return line; }
+	}
+
+	[Fact]
+	public void AShotTheKeeperTakesInHisBoxHeHoldsAndATryIsLost()
+	{
+		// The keeper (Awake: the last player; the formation's nPosition 3) plays only in six-defender rounds, 5-4's third (590)
+		// the first; Start begins a stage at its first round, so "# 590" sets it as the scene loads. There the keeper starts
+		// wide and a defender reaches every shot first, so "# keeper" has him meet the shot in his box (touch: kickable_to).
+		ZDatabase.WriteEnc("nTopRondoScore", 590);
+		PlayerPrefs.SetInt("nLastRondoScore", 590);
+		StringWriter output = new StringWriter();
+		Host.Run(new Hooked("wait 500\nclick OnButtonStart\n# 590\nwait 2000\nclick OnButtonPlay\nwait 5500\nflick 240 76 240 200 100\nwait 700\n# keeper\nwait 1000\n", line =>
+		{
+			if (line == "# 590") { g_.nRondoScore = 590; return; }
+			Play play = (Play)Object.FindObjectOfType(typeof(Play));
+			PLAYER keeper = ((PLAYER[,])typeof(Play).GetField("m_player_", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(play))[1, 5];
+			BALL ball = (BALL)typeof(Play).GetField("m_ball", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(play);
+			keeper.pos = new Vector3(-2f, -20f, keeper.pos.z);
+			ball.pos = new Vector3(-2f, -20.5f, ball.pos.z);
+			keeper.nState = (int)PLAYER_STATE.KICKABLE_TO;
+		}), output);
+		Assert.Contains("cvsPoint/txtPointMiss_: Miss", output.ToString());
+		Assert.StartsWith("score 590  tries 4", Status(output.ToString()));	// held (CheckRestart: FR_L1), not played on
 	}
 }
