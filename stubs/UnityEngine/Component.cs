@@ -12,9 +12,6 @@ namespace UnityEngine
 
         // The old shortcut to the object's camera.
         public Camera camera => GetComponent<Camera>();
-
-        // Called when the object becomes active in the hierarchy (shown); UI texts print themselves here.
-        internal virtual void OnShown() { }
     }
 
     public class Behaviour : Component

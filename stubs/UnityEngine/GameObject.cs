@@ -46,21 +46,12 @@ namespace UnityEngine
             bool bWas = activeInHierarchy;
             m_bActiveSelf = value;
             if (activeInHierarchy == bWas) return;
-            List<GameObject> tree = Tree();
-            foreach (GameObject go in tree)
+            foreach (GameObject go in Tree())
                 foreach (Component c in go.m_components.ToArray())
                     if (c is MonoBehaviour b)
                     {
                         if (value) b.Activate(); else b.Deactivate(true);
                     }
-            if (value) Shown();
-        }
-
-        // Tells every component of the active subtree that it is shown now.
-        internal void Shown()
-        {
-            foreach (GameObject go in Tree())
-                foreach (Component c in go.m_components.ToArray()) c.OnShown();
         }
 
         // This object and its descendants that are active themselves.
