@@ -33,8 +33,7 @@ namespace UnityEngine
         static Object Load(string path, Type type)
         {
             if (s_cache.TryGetValue((path, type), out Object obj)) return obj;
-            string file = TextFile(path);
-            if (type == typeof(TextAsset)) obj = new TextAsset { text = file == null ? "" : File.ReadAllText(file) };
+            if (type == typeof(TextAsset)) obj = new TextAsset { text = TextFile(path) is string file ? File.ReadAllText(file) : "" };
             else if (type == typeof(GameObject)) obj = new GameObject(Path.GetFileName(path), true);
             else obj = (Object)Activator.CreateInstance(type, true);
             obj.name = Path.GetFileName(path);
