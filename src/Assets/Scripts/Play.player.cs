@@ -539,9 +539,10 @@ public partial class Play : MonoBehaviour
 			for( int j = 0; j < m_nPlayerCount2_[ nTeam1 ]; j ++ )
 			{
 				if( bMarked[ j ] || m_player_[ nTeam1, j ].nPosition == 3 ) continue;
-				if( GetLength( (Vector2)m_player_[ n, i ].pos, (Vector2)m_player_[ nTeam1, j ].pos ) < length )
+				float lengthJ = GetLength( (Vector2)m_player_[ n, i ].pos, (Vector2)m_player_[ nTeam1, j ].pos );
+				if( lengthJ < length )
 				{
-					length = GetLength( (Vector2)m_player_[ n, i ].pos, (Vector2)m_player_[ nTeam1, j ].pos );
+					length = lengthJ;
 					m_player_[ n, i ].nMarker = j;
 				}
 			}
