@@ -12,6 +12,7 @@ public class PlayButtonsTests : GameTest
 {
 	const string START = "wait 500\nclick OnButtonStart\nwait 2000\n";
 	const string SHOOT = "flick 240 60 240 200 100\n";    // from the ball at stage 1-1 into the goal
+	const string GOAL = START + "click OnButtonPlay\nwait 6000\n" + SHOOT + "wait 6000\n";	// a goal, and round 2 loaded
 
 	// Runs the host on script lines with actions between them: state that rounds of play would have reached
 	// (gameplay is not these tests' job), or a look at the scene in the middle of the run.
@@ -120,7 +121,7 @@ public class PlayButtonsTests : GameTest
 	[Fact]
 	public void BackSavesTheScoreReportsANewTopAndTheMenuGoesBackToTheTitle()
 	{
-		string output = Run(START + "click OnButtonPlay\nwait 6000\n" + SHOOT + "wait 6000\nclick OnButtonPause\nclick OnButtonBack\nwait 1500\n");
+		string output = Run(GOAL + "click OnButtonPause\nclick OnButtonBack\nwait 1500\n");
 		Assert.Contains("leaderboard YOUR_LEADERBOARD_ID: score 10 not reported (not signed in)", After(output, "click OnButtonBack"));
 		Assert.Contains("scene: sceneShot", After(output, "wait 1500"));
 		Assert.Contains("Canvas/txtTop: TOP : 10", After(output, "wait 1500"));
@@ -136,7 +137,7 @@ public class PlayButtonsTests : GameTest
 		Assert.Contains("scene: sceneShot", After(output, "wait 1500"));
 		Assert.DoesNotContain("leaderboard", output);
 
-		output = Run(START + "click OnButtonPlay\nwait 6000\n" + SHOOT + "wait 6000\nclick OnButtonPause\nkey Escape\nwait 1500\n");
+		output = Run(GOAL + "click OnButtonPause\nkey Escape\nwait 1500\n");
 		Assert.Contains("leaderboard YOUR_LEADERBOARD_ID: score 10", After(output, "key Escape"));
 		Assert.Contains("scene: sceneShot", After(output, "wait 1500"));
 		Assert.Equal(10, ZDatabase.ReadEncInt("nTopRondoScore", 0));
@@ -146,7 +147,7 @@ public class PlayButtonsTests : GameTest
 	[Fact]
 	public void MenuLeavesWithoutSavingTheScore()
 	{
-		string output = Run(START + "click OnButtonPlay\nwait 6000\n" + SHOOT + "wait 6000\nclick OnButtonPause\nclick OnButtonMenu\nwait 1500\n");
+		string output = Run(GOAL + "click OnButtonPause\nclick OnButtonMenu\nwait 1500\n");
 		Assert.Contains("scene: sceneShot", After(output, "wait 1500"));
 		Assert.Contains("Canvas/txtTop: TOP : 0", After(output, "wait 1500"));
 		Assert.Equal(0, ZDatabase.ReadEncInt("nTopRondoScore", 0));
