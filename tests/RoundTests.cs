@@ -89,7 +89,7 @@ public class RoundTests : GameTest
 			BALL ball = (BALL)typeof(Play).GetField("m_ball", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(play);
 			keeper.pos = new Vector3(-2f, -20f, keeper.pos.z);
 			ball.pos = new Vector3(-2f, -20.5f, ball.pos.z);
-			keeper.nState = (int)PLAYER_STATE.KICKABLE_TO;
+			keeper.nState = 5;	// kickable_to
 		}), output);
 		Assert.Contains("cvsPoint/txtPointMiss_: Miss", output.ToString());
 		Assert.StartsWith("score 590  tries 4", Status(output.ToString()));	// held (CheckRestart: FR_L1), not played on

@@ -1,5 +1,5 @@
 /// <summary>
-/// ユニフォームの明るさ（隣り合う値は差が 1）
+/// ユニフォームの明るさ
 /// </summary>
 public enum ID_BRIGHTNESS : int
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// ユニフォームの色（Play.GetColorGap: 0 白に近いのは 3,5,7、1 黒に近いのは 2,4,6）
+/// ユニフォームの色
 /// </summary>
 public enum ID_COLOR : int
 {

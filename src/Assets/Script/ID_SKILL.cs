@@ -1,5 +1,5 @@
 /// <summary>
-/// 選手の能力（1 つ上は +1）
+/// 選手の能力
 /// </summary>
 public enum ID_SKILL : int
 {

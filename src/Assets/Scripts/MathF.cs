@@ -1,5 +1,5 @@
 /// <summary>
-/// ゲームの角度の定数（Play.5.cs の MathF.pihalf。System.MathF にはないので、この名前はこのクラスを指す）
+/// ゲームの角度の定数
 /// </summary>
 internal static class MathF
 {

@@ -3,5 +3,5 @@
 /// </summary>
 public enum OPERATION : int
 {
-	WIPE = 1,			// 指でなぞるタッチ: リスタートでカーソルをボールに戻さない（ProjectD/Play.cs:410）
+	WIPE = 1,			// 指でなぞるタッチ
 }

@@ -165,7 +165,7 @@ public partial class Play : MonoBehaviour
 
 		case 5:		//	kickable_to（ドリブルで触る）
 			if( player.nPosition == 3 && m_nLastBallTouch != team.n && team.nCatchAuto != 1 && IsPenaltyArea( team.n, (Vector2)m_ball.pos, 0 ) )
-			{	//	GK は手で取る（SetAnimMotion はこの触り方に GK のキャッチのモーション 22..24 を選ぶ: Play_Base_header_.cs:96）
+			{	//	GK は手で取る
 				goto case 6;
 			}
 			m_ball.vec = team.ballNext_[ 0 ].vec;

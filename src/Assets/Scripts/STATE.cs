@@ -1,5 +1,5 @@
 /// <summary>
-/// スペースへの走り: 操作としては RUN（input.nState、Play-input.cs:318 の 9）、走っている選手は STRETCH（player.nState）
+/// スペースへの走り: 操作としては RUN（input.nState）、走っている選手は STRETCH（player.nState）
 /// </summary>
 public enum STATE : int
 {
