@@ -1,7 +1,6 @@
 // Stand-in for Unity's engine (Canvas, and UnityEngine.UI: Text, Image): state only, nothing is drawn;
 // a text, canvas or image that the player comes to see (or no longer sees) is told to the host (StubHost.Print).
 // Only the members the game uses.
-using UnityEngine.UI;
 
 namespace UnityEngine
 {

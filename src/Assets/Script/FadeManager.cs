@@ -6,7 +6,6 @@ using UnityEngine.SceneManagement;
 public class FadeManager : SingletonMonoBehaviour<FadeManager>
 {
     public bool isFading = false;   // フェード中 (ボタンは効かない)
-    public float fadeAlpha = 0f;    // 暗さ 0:なし 1:真っ暗
 
     void Awake()
     {
@@ -18,7 +17,7 @@ public class FadeManager : SingletonMonoBehaviour<FadeManager>
         DontDestroyOnLoad(gameObject);
     }
 
-    // interval 秒で暗転、scene を読み込み、interval 秒で明転 (n: 呼び出し側の区分、使い道なし)
+    // interval 秒で暗転、scene を読み込み、interval 秒で明転 (n: 呼び出し側の区分)
     public void LoadLevel(string scene, float interval, int n)
     {
         StartCoroutine(TransScene(scene, interval));
@@ -27,19 +26,9 @@ public class FadeManager : SingletonMonoBehaviour<FadeManager>
     IEnumerator TransScene(string scene, float interval)
     {
         isFading = true;
-        for (float time = 0f; time < interval; time += Time.deltaTime)
-        {
-            fadeAlpha = Mathf.Lerp(0f, 1f, time / interval);
-            yield return null;
-        }
-        fadeAlpha = 1f;
+        yield return new WaitForSeconds(interval);
         SceneManager.LoadScene(scene);
-        for (float time = 0f; time < interval; time += Time.deltaTime)
-        {
-            fadeAlpha = Mathf.Lerp(1f, 0f, time / interval);
-            yield return null;
-        }
-        fadeAlpha = 0f;
+        yield return new WaitForSeconds(interval);
         isFading = false;
     }
 }
