@@ -4,6 +4,7 @@ using UnityEngine.SocialPlatforms;
 
 #if UNITY_5 || UNITY_IOS || UNITY_IPHONE || UNITY_TVOS
 #if UNITY_IOS || UNITY_IPHONE || UNITY_TVOS
+using Prime31;
 #endif
 #endif
 
