@@ -39,15 +39,17 @@ public static class Host
 			if (line.Length == 0 || line.StartsWith("#"))
 				continue;
 			output.WriteLine("> " + line);
+			Action command;
 			try
 			{
-				Command(line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries));
+				command = Command(line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries));
 			}
 			catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
 			{
 				output.WriteLine("bad line: " + line + " (" + e.Message + ")");
 				continue;
 			}
+			command();
 			output.WriteLine(Status());
 		}
 	}
@@ -76,34 +78,49 @@ public static class Host
 		return camera;
 	}
 
-	static void Command(string[] w)
+	// Reads a command's words; what it returns does the command (its frames run outside the reading).
+	static Action Command(string[] w)
 	{
 		switch (w[0])
 		{
 			case "wait":
-				Frames(Ms(w[1]));
-				break;
+			{
+				int frames = Ms(w[1]);
+				return () => Frames(frames);
+			}
 			case "click":
-				foreach (MonoBehaviour script in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>())
-					if (script is scriptShot || script is Play)
-						script.gameObject.SendMessage(w[1]);
-				Frames(1);
-				break;
+			{
+				string handler = w[1];
+				return () =>
+				{
+					foreach (MonoBehaviour script in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>())
+						if (script is scriptShot || script is Play)
+							script.gameObject.SendMessage(handler);
+					Frames(1);
+				};
+			}
 			case "touch":
-				Gesture(F(w[1]), F(w[2]), F(w[1]), F(w[2]), 0);
-				break;
+			{
+				float x = F(w[1]), y = F(w[2]);
+				return () => Gesture(x, y, x, y, 0);
+			}
 			case "drag":
 			case "flick":
-				Gesture(F(w[1]), F(w[2]), F(w[3]), F(w[4]), Ms(w[5]));
-				break;
+			{
+				float x1 = F(w[1]), y1 = F(w[2]), x2 = F(w[3]), y2 = F(w[4]);
+				int frames = Ms(w[5]);
+				return () => Gesture(x1, y1, x2, y2, frames);
+			}
 			case "key":
-				StubHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1]));
-				Frames(1);
-				break;
+			{
+				KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), w[1]);
+				return () => { StubHost.PressKey(key); Frames(1); };
+			}
 			case "answer":
-				NativeDialogs.Answer((MNDialogResult)Enum.Parse(typeof(MNDialogResult), w[1]));
-				Frames(1);
-				break;
+			{
+				MNDialogResult result = (MNDialogResult)Enum.Parse(typeof(MNDialogResult), w[1]);
+				return () => { NativeDialogs.Answer(result); Frames(1); };
+			}
 			default:
 				throw new FormatException("unknown command");
 		}
