@@ -3,11 +3,8 @@ namespace UnityEngine.Advertisements
 {
     public static class Advertisement
     {
-        public static string gameId { get; private set; }
-
         public static void Initialize(string appId, bool testMode)
         {
-            gameId = appId;
         }
 
         public static bool isReady()

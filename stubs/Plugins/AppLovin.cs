@@ -1,16 +1,12 @@
 // Stand-in for the AppLovin ads SDK (AppLovin): no interstitial is ever loaded (a look for one is told to the host).
 public static class AppLovin
 {
-    // The object that the SDK would send its events to.
-    public static string listener { get; private set; }
-
     public static void InitializeSdk()
     {
     }
 
     public static void SetUnityAdListener(string gameObjectName)
     {
-        listener = gameObjectName;
     }
 
     // No ad network here: nothing is loaded.

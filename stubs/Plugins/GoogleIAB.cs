@@ -39,18 +39,13 @@ public static class GoogleIAB
     // Items owned: only GrantForTest adds to it.
     static readonly List<string> s_owned = new List<string>();
 
-    public static bool autoVerifySignatures { get; private set; }
-    public static bool bound { get; private set; }
-
     public static void init(string publicKey)
     {
-        bound = true;
         GoogleIABManager.BillingSupported();
     }
 
     public static void setAutoVerifySignatures(bool shouldVerify)
     {
-        autoVerifySignatures = shouldVerify;
     }
 
     // Succeeds with the owned items among the asked skus.
@@ -72,7 +67,6 @@ public static class GoogleIAB
 
     public static void unbindService()
     {
-        bound = false;
     }
 
     // Stand-in only (tests): make the store own an item, so that the next inventory query returns it.

@@ -47,7 +47,6 @@ public class MobileNativeRateUs
 
     string title, message, rate, remind, declined;
 
-    public string appleId { get; private set; }
     public string androidAppUrl { get; private set; }
 
     public MobileNativeRateUs(string title, string message, string rate, string remind, string declined)
@@ -59,7 +58,7 @@ public class MobileNativeRateUs
         this.declined = declined;
     }
 
-    public void SetAppleId(string id) { appleId = id; }
+    public void SetAppleId(string id) { }
 
     public void SetAndroidAppUrl(string url) { androidAppUrl = url; }
 

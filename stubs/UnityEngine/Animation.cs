@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum WrapMode { Default, Once, Loop }
+    public enum WrapMode { Loop }
 
     public class AnimationState
     {
@@ -26,13 +26,10 @@ namespace UnityEngine
             }
         }
 
-        public bool isPlaying { get; private set; }
-
         // Starts the clip 'animation' from its beginning.
         public bool Play(string animation)
         {
             this[animation].time = 0;
-            isPlaying = true;
             return true;
         }
     }
@@ -41,8 +38,6 @@ namespace UnityEngine
     {
         public Color startColor { get; set; } = Color.white;
         public float startSize { get; set; } = 1;
-        public bool isPlaying { get; private set; }
-
-        public void Play() { isPlaying = true; }
+        public void Play() { }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for Unity's engine (UnityEngine.Application, SystemInfo, SystemLanguage, Debug):
-// the device's language and system (set by the host), opened URLs and quitting (printed), logs (dropped; errors to stderr).
+// the device's language (English unless a test sets it) and system (the machine's), opened URLs and quitting (printed), logs (dropped; errors to stderr).
 namespace UnityEngine
 {
     public enum SystemLanguage { Chinese, English, French, German, Italian, Japanese, Korean, Portuguese, Spanish }
@@ -28,8 +28,8 @@ namespace UnityEngine
 
     public static class SystemInfo
     {
-        // The host's own system unless the host names one (e.g. "Android OS 9").
-        public static string operatingSystem { get; set; }
+        // The host's own system.
+        public static string operatingSystem { get; private set; }
 
         static SystemInfo() => Reset();
 

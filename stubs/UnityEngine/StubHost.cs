@@ -1,6 +1,6 @@
 // Part of the engine stand-in (not a Unity API): the link between the stand-in and the program that hosts it (host/, tests).
-// The host sets the screen (Screen.width...), the device (Application.systemLanguage, SystemInfo.operatingSystem),
-// registers scenes (SceneManager.Register), gives input (SetTouch, ReleaseTouch, PressKey) and runs frames (Frame).
+// The host sets the screen (Screen.width...), registers scenes (SceneManager.Register),
+// gives input (SetTouch, ReleaseTouch, PressKey) and runs frames (Frame).
 using System;
 using System.Collections.Generic;
 using UnityEngine.SceneManagement;
