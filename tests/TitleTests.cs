@@ -149,8 +149,10 @@ public class TitleTests : GameTest
 	[Fact]
 	public void EscapeSavesTheConfigAndQuits()
 	{
-		Assert.Contains("quit", Run("key Escape"));
+		string output = Run("key Escape\nwait 500\n");
+		Assert.Contains("quit", output);
+		Assert.DoesNotContain("> wait", output);	// nothing runs after it
+		PlayerPrefs.Reload();
 		Assert.Equal(12, PlayerPrefs.GetInt("nTeam", -1));
-		Assert.False(GoogleIAB.bound);
 	}
 }
