@@ -1,5 +1,6 @@
 // The shooting round as a player plays it from the host: a goal, a miss, game over after five misses,
-// the first seconds of stage 1-1, when InputMain takes no touch, a run to space (a swipe from a teammate), a keeper's save.
+// the first seconds of stage 1-1, when InputMain takes no touch, stage 1-1's rounds 2 and 3 (a drag, then a tap, dribbles the ball
+// before the shot), a run to space (a swipe from a teammate), a keeper's save.
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -11,6 +12,8 @@ public class RoundTests : GameTest
 	const string PLAY = "wait 500\nclick OnButtonStart\nwait 2000\nclick OnButtonPlay\n";
 	const string GOAL = "wait 5500\nflick 240 60 240 200 100\nwait 6000\n";		// stage 1-1: from the ball straight at the goal
 	const string WIDE = "wait 5500\nflick 240 109 150 230 100\nwait 4000\n";	// stage 1-1: from the ball past the right post
+	const string DRIBBLE = "wait 5500\ndrag 243 108 310 125 500\nwait 1500\nflick 280 120 255 250 100\nwait 10000\n"	// round 2: drag the ball toward the middle, shoot (wide from where it was)
+		+ "touch 310 125\nwait 1500\nflick 280 120 255 250 100\nwait 8000\n";	// round 3: tap where the drag ended, the same shot
 	const string MISS = "wait 5000\ndrag 243 108 243 150 600\nwait 1000\nflick 243 108 243 230 100\nwait 3500\n";	// round 2: dribble (its first touch), then wide
 
 	static string Status(string output) => output.Split('\n').Last(l => l.StartsWith("score "));
@@ -22,6 +25,16 @@ public class RoundTests : GameTest
 		Assert.Contains("cvsPoint/txtPointClear_: GOAL!", output);
 		Assert.StartsWith("score 10  tries 5", Status(output));
 		Assert.Equal(2, output.Split('\n').Count(l => l == "scene: scenePlay2"));
+	}
+
+	[Fact]
+	public void ADragThenATapDribbleTheBallToGoalsInRounds2And3AndStage1_2Starts()
+	{
+		string output = Run(PLAY + GOAL + DRIBBLE);
+		Assert.Contains("cvsPoint/txtPointClear2_: Nice shot!", output);
+		Assert.Contains("cvsWarmup/txtScore: 20", output);
+		Assert.Contains("cvsPoint/txtPointClear3_: Great goal!", output);
+		Assert.Contains("cvsWarmup/txtStage: 1-2", output);
 	}
 
 	[Fact]
