@@ -193,5 +193,40 @@ public class PlaySceneTests : GameTest
 		Assert.Equal(1, input.nState);
 		Assert.Equal(0, input.nPlayer);
 		Assert.True(input.nX > 0);
+
+		team[1].nComPlay = 2;	// the computer's player is kicking with a kick planned ahead: he decides again
+		F<PLAYER[,]>(play, "m_player_")[1, team[1].nSel].nState = 32;
+		Set(play, "m_nLastBallTouch", 1);
+		Set(play, "m_timeComPlay", 0);
+		F<AI>(play, "m_ai").timeKick = F<int>(play, "m_time");
+		Call(play, "MakeComInputData", input, 1);
+		Assert.Equal(0, team[1].nComPlay);
+	}
+
+	[Fact]
+	public void ADribbleFromADashReceiveGoesTheBallsWaySlowsTheDribblerByItsSpeedAndOnlyTheInputsAheadShowMarkers()
+	{
+		Play play = StartStage(0);
+		TEAM team = F<TEAM[]>(play, "m_team_")[0];
+		PLAYER player = F<PLAYER[,]>(play, "m_player_")[0, team.nSel];
+		Set(play, "m_nLastBallTouch", 0);
+		team.nNext = 0;
+		player.nState = 35;	// dash receive, the ball coming to where he runs
+		player.posMoveTo = (Vector2)player.pos + new Vector2(3f, 3f);
+		team.ball.pos = new Vector3(player.posMoveTo.x, player.posMoveTo.y, player.pos.z);
+		team.ball.speed = 0.02f;
+		Call(play, "CalcPlayerStay", new INPUTDATA(), team, player, 16);
+		Assert.Equal(30, player.nState);
+		Assert.Equal(32, team.inputNext_[0].nDribbleAngle);	// a quarter of pi, the ball's way
+		Near(Mathf.PI / 4, Mathf.Atan2(team.ballNext_[0].vec.y, team.ballNext_[0].vec.x));
+		Near(0.004375f / 0.5f * 2f, (float)Call(play, "GetPlayerDSpeed", 0.004375f, 0f));	// a dribble touch on a ball at rest
+
+		GameObject[] marker = F<GameObject[]>(play, "m_planeCursorDribbleRv_");
+		team.nNext = 3;
+		Call(play, "DrawCursorDribble2", 0);
+		Assert.True(marker[0].renderer.enabled && marker[1].renderer.enabled && !marker[2].renderer.enabled);
+		team.nNext = 1;
+		Call(play, "DrawCursorDribble2", 0);
+		Assert.All(marker, m => Assert.False(m.renderer.enabled));
 	}
 }

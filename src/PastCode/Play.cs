@@ -146,7 +146,7 @@ public partial class Play : MonoBehaviour {
     }
     private float   GetPlayerDSpeed(float speed, float bspeed) {
         int n = Max(1, (int)(bspeed / (g_base.speedBallDownAir / 4000.0f + g_base.speedBallDownGrass / 2.0f / 2.0f)));
-        float divisor = n * n / 2 + 0.001f;
+        float divisor = n * n / 2.0f + 0.001f;
         float ret = speed / divisor * 2.0f;
         return ret;
     }

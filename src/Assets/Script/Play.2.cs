@@ -46,6 +46,10 @@ public partial class Play : MonoBehaviour
                             {
                                 player.speed = player.param.speed1 * 0.5f;
                             }
+                            else
+                            {
+                                player.speed = player.param.speed1;
+                            }
                         }
                         player.accelerate = accelerate;
                     }
@@ -1093,7 +1097,7 @@ public partial class Play : MonoBehaviour
                 break;
 
             case 35:
-                if (team.nNext == 0 && m_nLastBallTouch == team.n && (int)(GetLength((Vector2)team.ball.pos, player.posMoveTo) / team.ball.speed) < 250 && Mathf.Abs(team.ball.pos.z - player.pos.z) < player.param.height / 2)
+                if (team.nNext == 0 && m_nLastBallTouch == team.n && GetLength((Vector2)team.ball.pos, player.posMoveTo) / team.ball.speed < 250 && Mathf.Abs(team.ball.pos.z - player.pos.z) < player.param.height / 2)
                 {
                     if (m_nClicking == 1)
                     {
@@ -1115,7 +1119,7 @@ public partial class Play : MonoBehaviour
                         time = Min(4, (int)(GetLength((Vector2)player.pos, player.posMoveTo) / 2.5f));
                     }
 
-                    input.nDribbleAngle = (int)(angleDir * (128 / 3.1415927f));
+                    input.nDribbleAngle = (int)angleDir;
                     input.nSpeed = time;
 
                     team.ballNext_[0].vec = GetUnitVector(angleDir * 3.1415927f / 128);

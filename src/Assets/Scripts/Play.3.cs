@@ -61,7 +61,7 @@ public partial class Play : MonoBehaviour
 
 	private static int Compare(AI a, AI b)
 	{
-		return (int)(b.fSuccess - a.fSuccess);
+		return b.fSuccess.CompareTo(a.fSuccess);
 	}
 
 	private void MakeComInputData(ref INPUTDATA input, int n)
@@ -275,7 +275,7 @@ public partial class Play : MonoBehaviour
 							break;
 						case 32:
 						case 40:
-							if (m_time - m_ai.timeKick < 200 && 600 < m_time - m_ai.timeKick)
+							if (m_time - m_ai.timeKick < 200 || 600 < m_time - m_ai.timeKick)
 							{
 								if (m_team_[n].nComPlay == 2)
 								{
@@ -314,7 +314,7 @@ public partial class Play : MonoBehaviour
 							}
 							break;
 						case 34:
-							if (m_time - m_ai.timeKick < 200 && 600 < m_time - m_ai.timeKick)
+							if (m_time - m_ai.timeKick < 200 || 600 < m_time - m_ai.timeKick)
 							{
 								if (m_team_[n].nComPlay == 2)
 								{

@@ -479,16 +479,16 @@ public partial class Play : MonoBehaviour
 			m_planeCursorDribbleRv_[i - 1].transform.position = new Vector3(m_player_[n, m_team_[n].nSel].pos.x + vec.x * (m_team_[n].inputNext_[i].nSpeed * (5 - 2.25f) / 4 + 1), 0.05f, m_player_[n, m_team_[n].nSel].pos.y + vec.y * (m_team_[n].inputNext_[i].nSpeed * (5 - 2.25f) / 4 + 1));
 			m_planeCursorDribbleRv_[i - 1].transform.rotation = q * q0;
 		}
-		if (m_team_[n].nNext <= 0) {
+		if (m_team_[n].nNext <= 1) {
 			m_planeCursorDribbleRv_[0].renderer.enabled = false;
 		}
-		if (m_team_[n].nNext <= 1) {
+		if (m_team_[n].nNext <= 2) {
 			m_planeCursorDribbleRv_[1].renderer.enabled = false;
 		}
-		if (m_team_[n].nNext <= 2) {
+		if (m_team_[n].nNext <= 3) {
 			m_planeCursorDribbleRv_[2].renderer.enabled = false;
 		}
-		if (m_team_[n].nNext <= 3) {
+		if (m_team_[n].nNext <= 4) {
 			m_planeCursorDribbleRv_[3].renderer.enabled = false;
 		}
 
