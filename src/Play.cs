@@ -301,7 +301,7 @@ public partial class Play : MonoBehaviour {
 				vec = GetUnitVector(GetAngle(pos1, pos2));
 				sec3 = GetIndexBallMove(1.75f, jumpSpeed, g_base.speedBallFall);
 				pos2 = pos1 + vec * GetLengthBallMove(sec3, m_speed0, g_base.speedBallDownAir / 4000f);
-				sec3 = (int) (jumpSpeed / g_base.speedBallFall) + GetIndexBallMove(jumpTime - 1.75f, 0f, g_base.speedBallFall);
+				sec3 = (int) (jumpSpeed / g_base.speedBallFall) + (int) Mathf.Sqrt((jumpTime - 1.75f) * 2f / g_base.speedBallFall);
 				vec2 = pos1 + vec * GetLengthBallMove(sec3, m_speed0, g_base.speedBallDownAir / 4000f);
 				if (GetLength(pos1, vec4) < GetLength(pos1, vec2)) {
 					vec4 = vec2;
@@ -348,7 +348,7 @@ public partial class Play : MonoBehaviour {
 				vec = GetUnitVector(GetAngle(pos1, pos2));
 				sec = GetIndexBallMove(1.75f, jumpSpeed, g_base.speedBallFall);
 				pos2 = pos1 + vec * GetLengthBallMove(sec, m_speed0, 0f);
-				sec = (int) (jumpSpeed / g_base.speedBallFall) + GetIndexBallMove(jumpTime - 1.75f, 0f, g_base.speedBallFall);
+				sec = (int) (jumpSpeed / g_base.speedBallFall) + (int) Mathf.Sqrt((jumpTime - 1.75f) * 2f / g_base.speedBallFall);
 				vec2 = pos1 + vec * GetLengthBallMove(sec, m_speed0, 0f);
 				if (GetLength(pos1, vec4) < GetLength(pos1, vec2)) {
 					vec4 = vec2;

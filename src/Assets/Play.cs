@@ -370,7 +370,8 @@ public partial class Play : MonoBehaviour
 				f = (float)Screen.width / (768.0f);
 			}
 			m_uiFinger.transform.position = new Vector3(pos.x, pos.y, 0f);
-			f = (240f / (25.4f * Screen.height / Screen.dpi)) * f;
+			if (Screen.dpi != 0f)
+				f = (240f / (25.4f * Screen.height / Screen.dpi)) * f;
 			if (Screen.width >= 1920 || Screen.height >= 1920) {
 				f /= 1.5f;
 			}

@@ -276,7 +276,7 @@ public partial class Play : MonoBehaviour {
 			case (int)MODE.KI_L0:
 				m_ball = new BALL();
 				m_ball.pos = new Vector3(m_posRestart.x, m_posRestart.y, g_base.fBallSize / 2);
-				m_team_[Inv(nCoach)].nSel = Min(m_nPlayerCount2_[Inv(nCoach)] - 1, 3);
+				m_team_[nCoach].nSel = Min(m_nPlayerCount2_[nCoach] - 1, 3);
 				m_team_[nCoach].nFormation = 2;
 				m_team_[Inv(nCoach)].nFormation = 0;
 				ChangeCamera(12, g_.nLookAngle, 1250);
@@ -284,7 +284,7 @@ public partial class Play : MonoBehaviour {
 			case (int)MODE.KI_L1:
 				m_ball = new BALL();
 				m_ball.pos = new Vector3(m_posRestart.x, m_posRestart.y, g_base.fBallSize / 2);
-				m_team_[Inv(nCoach)].nSel = Min(m_nPlayerCount2_[Inv(nCoach)] - 1, 3);
+				m_team_[nCoach].nSel = Min(m_nPlayerCount2_[nCoach] - 1, 3);
 				m_team_[nCoach].nFormation = 3;
 				m_team_[Inv(nCoach)].nFormation = 0;
 				ChangeCamera(13, g_.nLookAngle, 1250);

@@ -234,7 +234,8 @@ public partial class Play : MonoBehaviour {
       mag = (float)Screen.width / 768.0f;
     }
 
-    mag = 240.0f / (25.4f * (float)Screen.height / (float)Screen.dpi) * mag;
+    if (Screen.dpi != 0f)
+      mag = 240.0f / (25.4f * (float)Screen.height / (float)Screen.dpi) * mag;
 
     if (Screen.width >= 1920 || Screen.height >= 1920)
     {

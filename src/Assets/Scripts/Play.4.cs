@@ -314,7 +314,7 @@ public partial class Play : MonoBehaviour
                         m_ai.posPlayer_[(n + 1) % 2, j] + m_player_[(n + 1) % 2, j].move * 401, true);
                 }
                 {
-                    if (Mathf.Abs(GetCalcAngle(GetAngle(posKick, m_ai.posPlayer_[(n + 1) % 2, j]) + GetAngle(v2c))) < Mathf.PI / 3)
+                    if (Mathf.Abs(GetCalcAngle(GetAngle(posKick, m_ai.posPlayer_[(n + 1) % 2, j]) - GetAngle(v2c))) < Mathf.PI / 3)
                     {
                         length1 *= 2;
                     }
@@ -432,7 +432,7 @@ public partial class Play : MonoBehaviour
                         m_ai.posPlayer_[(n + 1) % 2, j] + m_player_[(n + 1) % 2, j].move * 401, true);
                 }
                 {
-                    if (Mathf.Abs(GetCalcAngle(GetAngle(posKick, m_ai.posPlayer_[(n + 1) % 2, j]) + GetAngle(v2c))) < Mathf.PI / 3)
+                    if (Mathf.Abs(GetCalcAngle(GetAngle(posKick, m_ai.posPlayer_[(n + 1) % 2, j]) - GetAngle(v2c))) < Mathf.PI / 3)
                     {
                         length1 *= 2;
                     }

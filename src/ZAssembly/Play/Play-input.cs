@@ -86,9 +86,9 @@ public partial class Play : MonoBehaviour
 				{
 					if(m_posCursorSv2_[i].x == 1) {
 						posMove = (m_posCursor - m_posCursorSv_[i])/ (iMove + 1);
-						iOldTime = (m_time - (int)m_posCursorSv2_[i].y)/ (iMove + 1);
+						iOldTime = (m_timeDelta + iOldTime)/ (iMove + 1);
 						break;
-					}else iMove ++;
+					}else { iMove ++; iOldTime += (int)m_posCursorSv2_[i].y; }
 				}
 				for(int i = 0; i < iMove; i ++)
 				{
@@ -680,6 +680,7 @@ public partial class Play : MonoBehaviour
 			nTime += (int)m_posCursorSv2_[i].y;
 			if(nTime > 192)
 				break;
+			if(m_posCursorSv2_[i].y == 0) continue;
 			fSpeed2 = GetLength(m_posCursorSv_[i+1], m_posCursorSv_[i])
 				/ m_posCursorSv2_[i].y;
 			if(fSpeed < fSpeed2){

@@ -90,8 +90,8 @@ public partial class Play : MonoBehaviour {
 						GetCalcAngle2(GetAngle(ball.pos, GetGoalPos(0) + new Vector2(g_ct.widthGoal / 2, g_ct.lengthGoal)))) / 2;
 				}
 				else if (ball.pos.y > g_ct.height / 2 + g_ct.heightGoal && ball.pos.x > g_ct.widthGoal / 2) {
-					fAngleWall = (GetCalcAngle2(GetAngle(ball.pos, GetGoalPos(0) + new Vector2(g_ct.widthGoal / 2, g_ct.lengthGoal))) + 
-						GetCalcAngle2(GetAngle(ball.pos, GetGoalPos(0) + new Vector2(-g_ct.widthGoal / 2, 0)))) / 2;
+					fAngleWall = (GetCalcAngle2(GetAngle(ball.pos, GetGoalPos(0) + new Vector2(-g_ct.widthGoal / 2, g_ct.lengthGoal))) + 
+						GetCalcAngle2(GetAngle(ball.pos, GetGoalPos(0) + new Vector2(g_ct.widthGoal / 2, 0)))) / 2;
 				}
 				else if (ball.pos.y > g_ct.height / 2 + g_ct.heightGoal) {
 					fAngleWall = (GetCalcAngle2(GetAngle(ball.pos, GetGoalPos(0) + new Vector2(g_ct.widthGoal / 2, 0))) +
@@ -170,7 +170,7 @@ public partial class Play : MonoBehaviour {
 				    ball.jump += g_base.speedBallFall / Mathf.Max(1, 4 - (ball.pos.y - (g_ct.height / 2 + g_ct.heightGoal)));
 				}
 			} else {
-				Vector2 v1 = GetUnitVector(-fAngleBall - Mathf.PI / 2) * ball.speed * Mathf.Sin(fAngleToBall);
+				Vector2 v1 = GetUnitVector(fAngleBall - Mathf.PI / 2) * ball.speed * Mathf.Sin(fAngleToBall);
 				Vector2 v0 = GetUnitVector(fAngleBall) * ball.speed * Mathf.Cos(fAngleToBall);
 				ball.vec = GetUnitVector(GetAngle(v1 + v0));
 				ball.speed += 4.6875e-05f;
