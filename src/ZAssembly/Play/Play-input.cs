@@ -86,9 +86,11 @@ public partial class Play : MonoBehaviour
 				{
 					if(m_posCursorSv2_[i].x == 1) {
 						posMove = (m_posCursor - m_posCursorSv_[i])/ (iMove + 1);
-						iOldTime = (m_timeDelta + iOldTime)/ (iMove + 1);
+						iOldTime = m_timeDelta;
+						for(int k = 0; k < i; k ++) iOldTime += (int)m_posCursorSv2_[k].y;
+						iOldTime /= (iMove + 1);
 						break;
-					}else { iMove ++; iOldTime += (int)m_posCursorSv2_[i].y; }
+					}else iMove ++;
 				}
 				for(int i = 0; i < iMove; i ++)
 				{
