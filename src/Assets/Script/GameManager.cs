@@ -63,7 +63,7 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
         if (Screen.dpi == 0f)
             g_.fDpm = g_.fDpm2;
         else
-            g_.fDpm = (float)Screen.dpi / 254f;
+            g_.fDpm = Screen.dpi / 254f;
         if (g_.fDpm > g_.fDpm2)
             g_.fDpm2 = g_.fDpm;
 
