@@ -330,7 +330,7 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
         if (g_.nRec == -1 || g_.nRec == 1)
             g_.nRec = 0;
         if (PlayerPrefs.GetInt("nGraphics", -99) != -99)
-            g_.nGraphics = PlayerPrefs.GetInt("nGraphics", 2);		//ミドル
+            g_.nGraphics = PlayerPrefs.GetInt("nGraphics", (int)ID_GRAPHICS_MODE.NORMAL);		//ミドル
         else if (Screen.height < Screen.width)
         {
             if (Screen.width >= 1920)
