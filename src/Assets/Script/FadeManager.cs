@@ -2,7 +2,7 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-// 暗転してシーンを読み込み、明転する (シーンをまたいで残る)
+// シーンを読み込む。読み込みの前後の待ち時間はフェード中 (シーンをまたいで残る)
 public class FadeManager : SingletonMonoBehaviour<FadeManager>
 {
     public bool isFading = false;   // フェード中 (ボタンは効かない)
@@ -17,7 +17,7 @@ public class FadeManager : SingletonMonoBehaviour<FadeManager>
         DontDestroyOnLoad(gameObject);
     }
 
-    // interval 秒で暗転、scene を読み込み、interval 秒で明転 (n: 呼び出し側の区分)
+    // interval 秒待って scene を読み込み、さらに interval 秒待つ (n: 呼び出し側の区分)
     public void LoadLevel(string scene, float interval, int n)
     {
         StartCoroutine(TransScene(scene, interval));
