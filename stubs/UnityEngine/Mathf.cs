@@ -17,7 +17,5 @@ namespace UnityEngine
         public static float Pow(float f, float p) => (float)Math.Pow(f, p);
         public static float Max(float a, float b) => a > b ? a : b;
         public static int Max(int a, int b) => a > b ? a : b;
-        public static float Clamp01(float f) => f < 0 ? 0 : f > 1 ? 1 : f;
-        public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
     }
 }
