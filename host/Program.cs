@@ -85,7 +85,7 @@ public static class Host
 		{
 			case "wait":
 			{
-				int frames = Ms(w[1]);
+				int frames = MsToFrames(w[1]);
 				return () => Frames(frames);
 			}
 			case "click":
@@ -101,14 +101,14 @@ public static class Host
 			}
 			case "touch":
 			{
-				float x = F(w[1]), y = F(w[2]);
+				float x = Number(w[1]), y = Number(w[2]);
 				return () => Gesture(x, y, x, y, 0);
 			}
 			case "drag":
 			case "flick":
 			{
-				float x1 = F(w[1]), y1 = F(w[2]), x2 = F(w[3]), y2 = F(w[4]);
-				int frames = Ms(w[5]);
+				float x1 = Number(w[1]), y1 = Number(w[2]), x2 = Number(w[3]), y2 = Number(w[4]);
+				int frames = MsToFrames(w[5]);
 				return () => Gesture(x1, y1, x2, y2, frames);
 			}
 			case "key":
@@ -146,9 +146,9 @@ public static class Host
 			StubHost.Frame(FRAME);
 	}
 
-	static int Ms(string s) => (int)Math.Ceiling(F(s) / 1000f / FRAME);
+	static int MsToFrames(string s) => (int)Math.Ceiling(Number(s) / 1000f / FRAME);
 
-	static float F(string s) => float.Parse(s, CultureInfo.InvariantCulture);
+	static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);
 
 	static string Status() =>
 		"score " + g_.nRondoScore + "  tries " + g_.nTry + "  top " + g_.nTopRondoScore + "  ball " + Ball() +
