@@ -4,7 +4,7 @@ using Xunit;
 
 public class TitleTests : GameTest
 {
-	static int G(string field) => (int)typeof(g_).GetField(field).GetValue(null);
+	static int Global(string field) => (int)typeof(g_).GetField(field).GetValue(null);
 
 	static bool Shown(string canvas) => GameObject.Find(canvas).GetComponent<Canvas>().enabled;
 
@@ -109,7 +109,7 @@ public class TitleTests : GameTest
 		ZDatabase.WriteEnc("nTopRondoScore", top);
 		string output = Run("click " + button);
 		Assert.Contains("purchase " + sku + ": refused", output);
-		Assert.Equal(owned, G(item));
+		Assert.Equal(owned, Global(item));
 		Assert.Equal(owned, ZDatabase.ReadEncInt(item, 0));
 	}
 
@@ -129,7 +129,7 @@ public class TitleTests : GameTest
 		ZDatabase.WriteEnc("nItemRemoveAds", 1);
 		PlayerPrefs.SetInt("nRemoveAds", 1);
 		string output = Run(script);
-		Assert.Equal(value, G(field));
+		Assert.Equal(value, Global(field));
 		Assert.DoesNotContain("purchase", output);
 	}
 
