@@ -86,7 +86,7 @@ namespace UnityEngine
         {
             s_touches.Clear();
             s_keysDown.Clear();
-            s_mouse = s_mouseLast = new Vector3(0f, 0f, 0f);
+            s_mouse = s_mouseLast = Vector3.zero;
         }
     }
 }
