@@ -10,7 +10,7 @@ public static class g_
     public static bool bRecorded;           // 記録あり
 
     // 画面
-    public static float fDpm;               // 1mmあたりのドット数
+    public static float fDpm;               // 0.1mmあたりのドット数
     public static float fDpm2;
     public static float fScale;             // 高さ320基準の拡大率
     public static float fScale2;
