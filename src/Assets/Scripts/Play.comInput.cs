@@ -606,7 +606,7 @@ public partial class Play : MonoBehaviour
 		}
 		pos = (Vector2)pTeam_.ball.pos;
 		float angleMove = GetCalcAngle(GetAngle(pPlayer_.move) - (float)System.Math.PI / 2f);
-		Vector3 vecBall = (Vector3)(pTeam_.ball.pos - pPlayer_.pos);
+		Vector3 vecBall = pTeam_.ball.pos - pPlayer_.pos;
 		vecTouch.x = vecBall.x * Mathf.Cos(0f - angleMove) - vecBall.y * Mathf.Sin(0f - angleMove);
 		vecTouch.y = vecBall.x * Mathf.Sin(0f - angleMove) + vecBall.y * Mathf.Cos(0f - angleMove);
 		vecTouch.z = vecBall.z;
@@ -635,7 +635,7 @@ public partial class Play : MonoBehaviour
 			float fIntercept = 9999f;
 			for (int j = 0; j < m_nPlayerCount2_[Inv(n)]; j++)
 			{
-				float fSpeedIntercept = GetInterceptSpeed((Vector2)m_ai.posPlayer_[(n + 1) % 2, j], m_ai.posKick, posGoal + posOffset, fSpeed, 0);
+				float fSpeedIntercept = GetInterceptSpeed(m_ai.posPlayer_[(n + 1) % 2, j], m_ai.posKick, posGoal + posOffset, fSpeed, 0);
 				if (j != m_nPlayerGk_[Inv(n)])
 				{
 					fSpeedIntercept /= 2f;

@@ -259,7 +259,7 @@ public partial class Play : MonoBehaviour
 
                 if (input.nMSpeed > 1)
                 {
-                    angleMove = (((int)input.nMAngle) - 8) * 3.1415927f / 8;
+                    angleMove = (input.nMAngle - 8) * 3.1415927f / 8;
 
                     if (Mathf.Abs(GetCalcAngle(GetAngle((Vector2)player.pos, pos0) - angleMove)) > 120.0f * 3.1415927f / 180.0f)
                     {
@@ -275,7 +275,7 @@ public partial class Play : MonoBehaviour
                 {
                     if (input.nMSpeed > 0)
                     {
-                        angleMove = (((int)input.nMAngle) - 8) * 3.1415927f / 8;
+                        angleMove = (input.nMAngle - 8) * 3.1415927f / 8;
 
                         if (Mathf.Abs(GetCalcAngle(GetAngle((Vector2)player.pos, pos0) - angleMove)) > 120.0f * 3.1415927f / 180.0f)
                         {
