@@ -8,9 +8,9 @@ public partial class Play : MonoBehaviour {
 	Vector2 vec;
 		if (m_nModeNext == -1) {
 			m_nModeNext = CheckRestart();
-			if (m_nModeNext != -1 && g_play.nTime == 2 && m_nModeNext != 19 && m_nModeNext != 20 && m_nPoint != 11) {
+			if (m_nModeNext != -1 && g_play.nTime == 2 && m_nModeNext != (int)MODE.FR_R0 && m_nModeNext != (int)MODE.FR_L1 && m_nPoint != 11) {
 				m_timeRestart = m_time + 2000;
-				m_nModeNext = 29;
+				m_nModeNext = (int)MODE.RONDO3;
 				if (g_play.nTime != 9) {
 					g_.nTry--;
 				}
@@ -567,7 +567,7 @@ public partial class Play : MonoBehaviour {
 			}
 			if (m_nMode == (int)MODE.FR_L1) {
 				m_timeRestart = m_time + 3000;
-				m_nModeNext = 29;
+				m_nModeNext = (int)MODE.RONDO3;
 				if (g_play.nTime != 9) {
 					g_.nTry--;
 				}
