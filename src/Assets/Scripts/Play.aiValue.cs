@@ -768,10 +768,10 @@ public partial class Play : MonoBehaviour
             input.nDribbleAngle = (int)(GetAngle(m_ai.posKick, v2) * (128 / Mathf.PI));
 
             int n1;
-            int num = (int)(GetLength(m_ai.posKick, v2) * 0.17f);
-            if (m_ai.nVAngle > 1) num++;
+            int nSpeed = (int)(GetLength(m_ai.posKick, v2) * 0.17f);
+            if (m_ai.nVAngle > 1) nSpeed++;
             input.nVAngle = m_ai.nVAngle;
-            input.nSpeed = num;
+            input.nSpeed = nSpeed;
             ang = GetAngle(m_ai.posKick, v2) + Mathf.PI / 16;
             n1 = (int)(ang / (Mathf.PI / 8)) + 8;
             input.nIAngle = n1;
