@@ -6,16 +6,16 @@ public partial class Play : MonoBehaviour
 	private Vector2 GetShotFormation(ref TEAM team, ref PLAYER player, int n, int i, int index)
 	{
 		Vector2 vector;
-		int num = g_.nRondoScore / 120;
-		int num2 = g_.nRondoScore / 30 % 4;
-		int num3 = g_.nRondoScore / 10 % 3;
+		int nStage = g_.nRondoScore / 120;
+		int nSubStage = g_.nRondoScore / 30 % 4;
+		int nRound = g_.nRondoScore / 10 % 3;
 		vector = new Vector2(0.5f, 0.5f);
-		if (num == 0)
+		if (nStage == 0)
 		{
-			switch (num2)
+			switch (nSubStage)
 			{
 			case 0:
-				switch (num3)
+				switch (nRound)
 				{
 				case 0:
 					if (n != 0)
@@ -142,7 +142,7 @@ public partial class Play : MonoBehaviour
 				}
 				else
 				{
-					switch (num3)
+					switch (nRound)
 					{
 					case 0:
 						switch (i)
@@ -181,7 +181,7 @@ public partial class Play : MonoBehaviour
 				}
 				break;
 			case 2:
-				switch (num3)
+				switch (nRound)
 				{
 				case 0:
 					if (n != 0)
@@ -359,7 +359,7 @@ public partial class Play : MonoBehaviour
 			case 3:
 				if (n != 0)
 				{
-					switch (num3)
+					switch (nRound)
 					{
 					case 0:
 					case 1:
@@ -439,11 +439,11 @@ public partial class Play : MonoBehaviour
 						vector = new Vector2(0.5f, 0.25f);
 						break;
 					}
-					if (num3 == 2 && i == 2)
+					if (nRound == 2 && i == 2)
 					{
 						vector.x += 0.05f;
 					}
-					if (num3 == 2 && i == 3)
+					if (nRound == 2 && i == 3)
 					{
 						vector.x -= 0.05f;
 					}
@@ -469,14 +469,14 @@ public partial class Play : MonoBehaviour
 				break;
 			}
 		}
-		else if (num % 2 != 0)
+		else if (nStage % 2 != 0)
 		{
-			switch (num2)
+			switch (nSubStage)
 			{
 			case 0:
 				if (n != 0)
 				{
-					if (num % 8 < 2)
+					if (nStage % 8 < 2)
 					{
 						if (index != 0)
 						{
@@ -505,7 +505,7 @@ public partial class Play : MonoBehaviour
 					}
 					else
 					{
-						switch (num3)
+						switch (nRound)
 						{
 						case 0:
 						case 1:
@@ -571,7 +571,7 @@ public partial class Play : MonoBehaviour
 				}
 				else if (index == 0)
 				{
-					switch (num3)
+					switch (nRound)
 					{
 					case 0:
 					case 1:
@@ -614,7 +614,7 @@ public partial class Play : MonoBehaviour
 			case 1:
 				if (n != 0)
 				{
-					if (num % 8 < 4)
+					if (nStage % 8 < 4)
 					{
 						if (index != 0)
 						{
@@ -649,7 +649,7 @@ public partial class Play : MonoBehaviour
 					}
 					else
 					{
-						switch (num3)
+						switch (nRound)
 						{
 						case 0:
 						case 1:
@@ -721,7 +721,7 @@ public partial class Play : MonoBehaviour
 				}
 				else if (index == 0)
 				{
-					switch (num3)
+					switch (nRound)
 					{
 					case 0:
 						switch (i)
@@ -774,7 +774,7 @@ public partial class Play : MonoBehaviour
 			case 2:
 				if (n == 0)
 				{
-					if (num / 2 % 2 == 0)
+					if (nStage / 2 % 2 == 0)
 					{
 						if (index != 0)
 						{
@@ -811,11 +811,11 @@ public partial class Play : MonoBehaviour
 								vector = new Vector2(0.5f, 0.25f);
 								break;
 							}
-							if (num3 == 2 && i == 2)
+							if (nRound == 2 && i == 2)
 							{
 								vector.x += 0.05f;
 							}
-							if (num3 == 2 && i == 3)
+							if (nRound == 2 && i == 3)
 							{
 								vector.x -= 0.05f;
 							}
@@ -898,7 +898,7 @@ public partial class Play : MonoBehaviour
 			case 3:
 				if (n == 0)
 				{
-					if (num / 2 % 2 == 0)
+					if (nStage / 2 % 2 == 0)
 					{
 						if (index != 0)
 						{
@@ -968,7 +968,7 @@ public partial class Play : MonoBehaviour
 								vector = new Vector2(0.5f, 0.175f);
 								break;
 							}
-							switch (num3)
+							switch (nRound)
 							{
 							case 0:
 								if (i == 0)
@@ -983,11 +983,11 @@ public partial class Play : MonoBehaviour
 								}
 								break;
 							}
-							if (num3 == 2 && i == 2)
+							if (nRound == 2 && i == 2)
 							{
 								vector.x += 0.05f;
 							}
-							if (num3 == 2 && i == 3)
+							if (nRound == 2 && i == 3)
 							{
 								vector.x -= 0.05f;
 							}
@@ -1067,7 +1067,7 @@ public partial class Play : MonoBehaviour
 				{
 					if (m_nPlayerCount2_[n] == 5)
 					{
-						if (num % 8 == 1)
+						if (nStage % 8 == 1)
 						{
 							switch (i)
 							{
@@ -1155,7 +1155,7 @@ public partial class Play : MonoBehaviour
 				}
 				else if (m_nPlayerCount2_[n] == 5)
 				{
-					if (num % 8 == 1)
+					if (nStage % 8 == 1)
 					{
 						switch (i)
 						{
@@ -1227,12 +1227,12 @@ public partial class Play : MonoBehaviour
 		}
 		else
 		{
-			switch (num2)
+			switch (nSubStage)
 			{
 			case 0:
 				if (n == 0)
 				{
-					if (num / 2 % 2 == 0)
+					if (nStage / 2 % 2 == 0)
 					{
 						if (index != 0)
 						{
@@ -1298,7 +1298,7 @@ public partial class Play : MonoBehaviour
 				}
 				else
 				{
-					switch (num3)
+					switch (nRound)
 					{
 					case 0:
 					case 1:
@@ -1365,7 +1365,7 @@ public partial class Play : MonoBehaviour
 			case 1:
 				if (n != 0)
 				{
-					if (num % 8 < 4)
+					if (nStage % 8 < 4)
 					{
 						if (index != 0)
 						{
@@ -1400,7 +1400,7 @@ public partial class Play : MonoBehaviour
 					}
 					else
 					{
-						switch (num3)
+						switch (nRound)
 						{
 						case 0:
 						case 1:
@@ -1470,11 +1470,11 @@ public partial class Play : MonoBehaviour
 						}
 					}
 				}
-				else if (num < 8)
+				else if (nStage < 8)
 				{
 					if (index != 0)
 					{
-						switch (num3)
+						switch (nRound)
 						{
 						case 0:
 							vector = new Vector2(0.2f, 0.5f);
@@ -1489,7 +1489,7 @@ public partial class Play : MonoBehaviour
 					}
 					else
 					{
-						switch (num3)
+						switch (nRound)
 						{
 						case 0:
 							vector = new Vector2(0.2f, 0.05f);
@@ -1503,7 +1503,7 @@ public partial class Play : MonoBehaviour
 						}
 					}
 				}
-				else if (num / 2 % 2 == 0)
+				else if (nStage / 2 % 2 == 0)
 				{
 					if (index != 0)
 					{
@@ -1534,7 +1534,7 @@ public partial class Play : MonoBehaviour
 							vector = new Vector2(0.5f, 0.2f);
 							break;
 						}
-						if (num3 == 2 && i == 2)
+						if (nRound == 2 && i == 2)
 						{
 							vector.y -= 0.1f;
 						}
@@ -1569,7 +1569,7 @@ public partial class Play : MonoBehaviour
 						vector = new Vector2(0.5f, 0.05f);
 						break;
 					}
-					switch (num3)
+					switch (nRound)
 					{
 					case 0:
 						if (i == 0)
@@ -1589,7 +1589,7 @@ public partial class Play : MonoBehaviour
 			case 2:
 				if (n == 0)
 				{
-					if (num / 2 % 2 == 0)
+					if (nStage / 2 % 2 == 0)
 					{
 						if (index != 0)
 						{
@@ -1717,7 +1717,7 @@ public partial class Play : MonoBehaviour
 			case 3:
 				if (n == 0)
 				{
-					if (num / 2 % 2 == 0)
+					if (nStage / 2 % 2 == 0)
 					{
 						if (index != 0)
 						{
@@ -1793,7 +1793,7 @@ public partial class Play : MonoBehaviour
 								vector = new Vector2(0.6f, 0.25f);
 								break;
 							}
-							switch (num3)
+							switch (nRound)
 							{
 							case 0:
 								if (i == 1)

@@ -676,20 +676,20 @@ public partial class Play : MonoBehaviour {
 			AudioManager.Instance.PlayBGM( "BoxyKu Future City Loop " + ( g_.nRondoScore / 30 * 30 / 10 % 6 + 1 ) , 1000, 1.0f );
 		}
 		else if( g_play.nTime == 3 || g_play.nTime == 7 ) {	//フィールドが表示され始める瞬間に動く
-			int nTemp1, nTemp21, nTemp22;
+			int nStage, nSubStage, nRound;
 
 
-			nTemp1 = g_.nRondoScore / 120;
-			nTemp21 = g_.nRondoScore / 30 % 4;
-			nTemp22 = g_.nRondoScore / 10 % 3;
+			nStage = g_.nRondoScore / 120;
+			nSubStage = g_.nRondoScore / 30 % 4;
+			nRound = g_.nRondoScore / 10 % 3;
 
-			if( nTemp22 == 0 && g_.nTry == 5 ) {
+			if( nRound == 0 && g_.nTry == 5 ) {
 				StartCoroutine( "coShowStageText" );
 			}
 
-			if( nTemp1 == 0 && nTemp21 == 0 ) {
+			if( nStage == 0 && nSubStage == 0 ) {
 			}
-			else if( nTemp1 == 0 && nTemp21 == 2 ) {
+			else if( nStage == 0 && nSubStage == 2 ) {
 			}
 			else if( g_.nRondoScore == 30 ) {
 			}
@@ -699,12 +699,12 @@ public partial class Play : MonoBehaviour {
 				StartCoroutine( "coShowStartText", false );
 			}
 
-			if( nTemp1 == 0 && nTemp21 == 0 ) {
-				StartCoroutine( "coMoveShotFinger" + ( nTemp22 + 1 ) );
+			if( nStage == 0 && nSubStage == 0 ) {
+				StartCoroutine( "coMoveShotFinger" + ( nRound + 1 ) );
 				StartCoroutine( "coDrawFinger" );
 			}
-			else if( nTemp1 == 0 && nTemp21 == 2 ) {
-				StartCoroutine( "coMoveShotFinger" + ( nTemp22 + 1 ) + "_" );
+			else if( nStage == 0 && nSubStage == 2 ) {
+				StartCoroutine( "coMoveShotFinger" + ( nRound + 1 ) + "_" );
 				StartCoroutine( "coDrawFinger" );
 			}
 			else if( g_.nRondoScore == 30 ) {
