@@ -24,10 +24,10 @@ public partial class Play : MonoBehaviour
 		float pf2;
 		float pf3;
 		float ballAngle;
-		float offlineLine = GetOffsideLineAi(Inv(n));
+		float offsideLine = GetOffsideLineAi(Inv(n));
 		
-		if(n == 0 && offlineLine > m_ai.posPlayer_[n, i].y ||
-		   n != 0 && offlineLine < m_ai.posPlayer_[n, i].y)
+		if(n == 0 && offsideLine > m_ai.posPlayer_[n, i].y ||
+		   n != 0 && offsideLine < m_ai.posPlayer_[n, i].y)
 		{
 			if(Min(m_nPlayerCount2_[0],
 			       m_nPlayerCount2_[1]) > 5)
@@ -108,7 +108,7 @@ public partial class Play : MonoBehaviour
 						}
 						
 						pf3 = GetPassSuccess(pf, pf2, kickAngle, angle2,
-						                     offlineLine < (posP + vecMove).y, m_ai.posKick, posP, vecMove,
+						                     offsideLine < (posP + vecMove).y, m_ai.posKick, posP, vecMove,
 						                     GetGoalPos((n + 1) % 2), (n + 1) % 2, ref m_ai.posPlayer_, g_base.speedRun2, false);
 						if(m_ai.fSuccess < pf3)
 						{
@@ -156,7 +156,7 @@ public partial class Play : MonoBehaviour
 					}
 					
 					pf3 = GetPassSuccess(pf, pf2, kickAngle, angle2,
-					                     offlineLine < (posP + vecMove).y, m_ai.posKick, posP, vecMove,
+					                     offsideLine < (posP + vecMove).y, m_ai.posKick, posP, vecMove,
 					                     GetGoalPos((n + 1) % 2), (n + 1) % 2, ref m_ai.posPlayer_, g_base.speedRun2, false);
 					if(m_ai.fSuccess < pf3)
 					{
@@ -186,7 +186,7 @@ public partial class Play : MonoBehaviour
 								pf2 = Min(pf2, GetInterceptSpeed(m_ai.posPlayer_[(n + 1) % 2, i3], posP + vecMove, GetGoalPos((n + 1) % 2), m_ai.player.param.speedShot, 0));
 						}
 						pf3 = GetPassSuccess(pf, pf2, kickAngle, angle2,
-						                     offlineLine < (posP + vecMove).y, m_ai.posKick, posP, vecMove,
+						                     offsideLine < (posP + vecMove).y, m_ai.posKick, posP, vecMove,
 						                     GetGoalPos((n + 1) % 2), (n + 1) % 2, ref m_ai.posPlayer_, g_base.speedRun2, true);
 						if(m_ai.fSuccess < pf3)
 						{
@@ -205,7 +205,7 @@ public partial class Play : MonoBehaviour
 	
 	float GetOffsideLineAi(int n)
 	{
-		float offlineLine = 0f;
+		float offsideLine = 0f;
 		
 		for(int i = 0; i < m_nPlayerCount2_[n] - 1; i++)
 		{
@@ -214,14 +214,14 @@ public partial class Play : MonoBehaviour
 			if(n == 0 && vecMove.y < 0f ||
 			   n == 1 && 0f < vecMove.y)
 				continue;
-			if(n == 0 && offlineLine < vecMove.y ||
-			   n != 0 && vecMove.y < offlineLine)
-				offlineLine = vecMove.y;
+			if(n == 0 && offsideLine < vecMove.y ||
+			   n != 0 && vecMove.y < offsideLine)
+				offsideLine = vecMove.y;
 		}
-		if(n == 0 && offlineLine < m_ball.pos.y ||
-		   n != 0 && m_ball.pos.y < offlineLine)
-			offlineLine = m_ball.pos.y;
-		return offlineLine;
+		if(n == 0 && offsideLine < m_ball.pos.y ||
+		   n != 0 && m_ball.pos.y < offsideLine)
+			offsideLine = m_ball.pos.y;
+		return offsideLine;
 	}
 
 	// パス 決定
@@ -347,10 +347,10 @@ public partial class Play : MonoBehaviour
 		float pf2;
 		float pf3;
 		float ballAngle;
-		float offlineLine = GetOffsideLineAi(Inv(n));
+		float offsideLine = GetOffsideLineAi(Inv(n));
 		
-		if(n == 0 && offlineLine > m_ai.posPlayer_[n, i].y ||
-		   n != 0 && offlineLine < m_ai.posPlayer_[n, i].y)
+		if(n == 0 && offsideLine > m_ai.posPlayer_[n, i].y ||
+		   n != 0 && offsideLine < m_ai.posPlayer_[n, i].y)
 		{
 			if(Min(m_nPlayerCount2_[0],
 			       m_nPlayerCount2_[1]) > 5)
@@ -421,7 +421,7 @@ public partial class Play : MonoBehaviour
 					}
 					
 					pf3 = GetPassSuccess(pf, pf2, kickAngle, angle2,
-					                     offlineLine < (posP + vecMove).y, m_ai.posKick, posP, vecMove,
+					                     offsideLine < (posP + vecMove).y, m_ai.posKick, posP, vecMove,
 					                     GetGoalPos((n + 1) % 2), (n + 1) % 2, ref m_ai.posPlayer_, g_base.speedRun2, false);
 					if(m_ai.fSuccess < pf3)
 					{
@@ -465,7 +465,7 @@ public partial class Play : MonoBehaviour
 					}
 					
 					pf3 = GetPassSuccess(pf, pf2, kickAngle, angle2,
-					                     offlineLine < (posP + vecMove).y, m_ai.posKick, posP, vecMove,
+					                     offsideLine < (posP + vecMove).y, m_ai.posKick, posP, vecMove,
 					                     GetGoalPos((n + 1) % 2), (n + 1) % 2, ref m_ai.posPlayer_, g_base.speedRun2, false);
 					if(m_ai.fSuccess < pf3)
 					{
@@ -495,7 +495,7 @@ public partial class Play : MonoBehaviour
 								pf2 = Min(pf2, GetInterceptSpeed(m_ai.posPlayer_[(n + 1) % 2, i3], posP + vecMove, GetGoalPos((n + 1) % 2), m_ai.player.param.speedShot, 0));
 						}
 						pf3 = GetPassSuccess(pf, pf2, kickAngle, angle2,
-						                     offlineLine < (posP + vecMove).y, m_ai.posKick, posP, vecMove,
+						                     offsideLine < (posP + vecMove).y, m_ai.posKick, posP, vecMove,
 						                     GetGoalPos((n + 1) % 2), (n + 1) % 2, ref m_ai.posPlayer_, g_base.speedRun2, true);
 						if(m_ai.fSuccess < pf3)
 						{
