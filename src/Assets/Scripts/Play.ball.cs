@@ -278,7 +278,7 @@ public partial class Play : MonoBehaviour {
 	}
 	private float GetInterceptSpeed(Vector2 pos0, Vector2 pos1, Vector2 pos2, float speedShot, int nVAngle = 0) {
 		Vector2 pos, vec, vec2, vec4;
-		float m_speed0, jumpSpeed, jumpTime;
+		float speed0, jumpSpeed, jumpTime;
 		float speed, speed1;
 		int sec, sec3;
 		if (nVAngle < 0) {
@@ -286,11 +286,11 @@ public partial class Play : MonoBehaviour {
 			if (m_ball.nKick != 0) {
 				sec3 = Max(2, sec3);
 			}
-			m_speed0 = GetDribbleSpeed(sec3, ref m_ai.player);
-			pos2 = pos1 + GetUnitVector(GetAngle(pos1, pos2)) * GetLengthBallMove(1501, m_speed0, 0f);
+			speed0 = GetDribbleSpeed(sec3, ref m_ai.player);
+			pos2 = pos1 + GetUnitVector(GetAngle(pos1, pos2)) * GetLengthBallMove(1501, speed0, 0f);
 		} else {
 			sec3 = (int) Min(15f, GetLength(pos1, pos2) / 2.5f);
-			m_speed0 = GetKickSpeed(sec3, speedShot, 1);
+			speed0 = GetKickSpeed(sec3, speedShot, 1);
 		}
 		speed1 = 9999.0f;
 		if (nVAngle > 0) {
@@ -300,19 +300,19 @@ public partial class Play : MonoBehaviour {
 				vec4 = pos2;
 				vec = GetUnitVector(GetAngle(pos1, pos2));
 				sec3 = GetIndexBallMove(1.75f, jumpSpeed, g_base.speedBallFall);
-				pos2 = pos1 + vec * GetLengthBallMove(sec3, m_speed0, g_base.speedBallDownAir / 4000f);
+				pos2 = pos1 + vec * GetLengthBallMove(sec3, speed0, g_base.speedBallDownAir / 4000f);
 				sec3 = (int) (jumpSpeed / g_base.speedBallFall) + (int) Mathf.Sqrt((jumpTime - 1.75f) * 2f / g_base.speedBallFall);
-				vec2 = pos1 + vec * GetLengthBallMove(sec3, m_speed0, g_base.speedBallDownAir / 4000f);
+				vec2 = pos1 + vec * GetLengthBallMove(sec3, speed0, g_base.speedBallDownAir / 4000f);
 				if (GetLength(pos1, vec4) < GetLength(pos1, vec2)) {
 					vec4 = vec2;
 				}
-				sec3 = GetIndexBallMove(GetLength(pos1, vec2), m_speed0, 0);
+				sec3 = GetIndexBallMove(GetLength(pos1, vec2), speed0, 0);
 				speed = GetLength(pos0, vec4, vec2);
 				if (speed < 1) {
 					speed /= 10;
 				}
 				speed1 = Min(speed1, speed / sec3);
-				sec3 = GetIndexBallMove(GetLength(pos1, vec4), m_speed0, 0);
+				sec3 = GetIndexBallMove(GetLength(pos1, vec4), speed0, 0);
 				speed = GetLength(pos0, vec2, vec4);
 				if (speed < 1) {
 					speed /= 10;
@@ -321,13 +321,13 @@ public partial class Play : MonoBehaviour {
 			}
 		}
 		speed = GetLength(out pos, pos0, pos1, pos2, true);
-		sec = GetIndexBallMove(GetLength(pos1, pos), m_speed0, 0);
+		sec = GetIndexBallMove(GetLength(pos1, pos), speed0, 0);
 		speed1 = Min(speed1, Max(0f, GetLength(pos0, pos) - 1f) / Max(0.001f, (float) sec));
 		if (pos == pos1) {
 			speed1 = 9999.0f;
 		}
 		if (pos != pos1 && pos != pos2) {
-			sec = GetIndexBallMove(GetLength(pos1, pos2), m_speed0, 0);
+			sec = GetIndexBallMove(GetLength(pos1, pos2), speed0, 0);
 			speed1 = Min(speed1, GetLength(pos1, pos2) / Max(0.001f, (float) sec));
 		}
 		return speed1;
@@ -335,11 +335,11 @@ public partial class Play : MonoBehaviour {
 	private float GetInterceptSpeed(out Vector2 pos, Vector2 pos0, Vector2 pos1, Vector2 pos2, float speedShot = 0f, int nVAngle = 0) {
 		float speed;
 		if (nVAngle > 0) {
-			float m_speed0, jumpSpeed, jumpTime;
+			float speed0, jumpSpeed, jumpTime;
 			Vector2 vec;
 			int sec;
 			int sec3 = (int) Min(15f, GetLength(pos1, pos2) / 2.5f);
-			m_speed0 = GetKickSpeed(sec3, speedShot, 1);
+			speed0 = GetKickSpeed(sec3, speedShot, 1);
 			jumpSpeed = GetBallJumpSpeed(sec3, nVAngle);
 			jumpTime = jumpSpeed * jumpSpeed / g_base.speedBallFall / 2;
 			if (jumpTime > 1.75f) {
@@ -347,9 +347,9 @@ public partial class Play : MonoBehaviour {
 				vec4 = pos2;
 				vec = GetUnitVector(GetAngle(pos1, pos2));
 				sec = GetIndexBallMove(1.75f, jumpSpeed, g_base.speedBallFall);
-				pos2 = pos1 + vec * GetLengthBallMove(sec, m_speed0, 0f);
+				pos2 = pos1 + vec * GetLengthBallMove(sec, speed0, 0f);
 				sec = (int) (jumpSpeed / g_base.speedBallFall) + (int) Mathf.Sqrt((jumpTime - 1.75f) * 2f / g_base.speedBallFall);
-				vec2 = pos1 + vec * GetLengthBallMove(sec, m_speed0, 0f);
+				vec2 = pos1 + vec * GetLengthBallMove(sec, speed0, 0f);
 				if (GetLength(pos1, vec4) < GetLength(pos1, vec2)) {
 					vec4 = vec2;
 				}
