@@ -20,7 +20,7 @@ public enum PLAYER_STATE : int
 	MOVE_TO = 31,
 	SHOOTABLE_TO = 32,		// ボールへ走って蹴る
 	KICK_CHARGE = 33,		// 振りの時刻を待つ
-	KICKED = 34,			// 蹴った後
+	DIRECT_KICK = 34,		// 動くボールへ走って蹴る（ダイレクト）
 	PROTECT = 35,			// ボールを持ってクリックを待つ
 	RECEIVE = 36,			// 受ける
 	CLEAR = 37,				// ボールに当たれる時を待つ
@@ -39,7 +39,7 @@ public enum PLAYER_STATE : int
 	DRIBBLE_DECOY = SELECT_TO,
 	SUB_CHANGE1 = KICKED_TO,
 	SUB_CHANGE2 = SHOOTABLE_TO,
-	SUB_CHANGE_INTERFERENCE1 = KICKED,
+	SUB_CHANGE_INTERFERENCE1 = DIRECT_KICK,
 	PK = SLOW_TO,
 	KICK_END = MOVE_TO,		// キャンセル
 	RUN = 22,				// スペースへ走り出す
@@ -47,7 +47,7 @@ public enum PLAYER_STATE : int
 	NEXTBALL = RECEIVE,
 	SHOOT = SHOOTABLE_TO,
 	FINALKICK = SHOOTABLE_TO,
-	QUICKTHROWIN = KICKED,
+	QUICKTHROWIN = DIRECT_KICK,
 	CHANCLE = FINISH_CATCH,
 	TACKLED = BLOWN_AWAY,
 }
