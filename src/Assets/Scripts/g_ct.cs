@@ -11,5 +11,5 @@ public static class g_ct
 	public static float lengthPenaltySpot;
 	public static float widthWallArea, heightWallArea;		// スタジアムの壁
 	public static float lengthWallArea;					// 壁の高さ
-	public static float widthGoal, heightGoal, lengthGoal;	// ゴールの幅・高さ・奥行き
+	public static float widthGoal, heightGoal, lengthGoal;	// ゴールの幅・奥行き（y）・高さ（z）
 }
