@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System;
 using System.Collections.Generic;
 using UnityEngine.UI;
 
