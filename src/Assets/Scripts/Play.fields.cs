@@ -218,9 +218,9 @@ public partial class Play : MonoBehaviour {
   private void GetShotStageField(ref float width, ref float height)
   {
     float mag;
-    int courceID = (int)(g_.nRondoScore / 120);
-    int setTable = (int)(g_.nRondoScore / 30) % 4;
-    int scTbl = (int)(g_.nRondoScore / 10) % 3;
+    int courceID = g_.nRondoScore / 120;
+    int setTable = (g_.nRondoScore / 30) % 4;
+    int scTbl = (g_.nRondoScore / 10) % 3;
     m_uiShade = GameObject.Find("cvsArrow/imgShade");
     m_uiFinger = GameObject.Find("cvsPoint/imgFinger");
     m_uiFinger2 = GameObject.Find("cvsPoint/imgFinger/imgFinger2");
@@ -234,7 +234,7 @@ public partial class Play : MonoBehaviour {
     }
 
     if (Screen.dpi != 0f)
-      mag = 240.0f / (25.4f * (float)Screen.height / (float)Screen.dpi) * mag;
+      mag = 240.0f / (25.4f * (float)Screen.height / Screen.dpi) * mag;
 
     if (Screen.width >= 1920 || Screen.height >= 1920)
     {

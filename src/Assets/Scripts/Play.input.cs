@@ -103,14 +103,14 @@ public partial class Play : MonoBehaviour {
 		&& m_nLastBallTouch != n
 		&& m_ball.nKick == 2
 		&& m_team_[n].nCatchAuto == 0
-		&& !m_player_[n,(int)m_nPlayerGk_[n]].bStateSub_[(int)STATESUB.GK_CATCH_READY]
+		&& !m_player_[n,m_nPlayerGk_[n]].bStateSub_[(int)STATESUB.GK_CATCH_READY]
 		)
 		{
 		    Vector2 pos = GetBallStopPos(ref m_ball);
 		    
 		    Vector2 rPoint, point;
-		    Vector2 startPoint = m_player_[n,(int)m_nPlayerGk_[n]].pos;
-		    GetLength(out rPoint, (Vector2)(startPoint), m_ball.pos, pos, true);
+		    Vector2 startPoint = m_player_[n,m_nPlayerGk_[n]].pos;
+		    GetLength(out rPoint, startPoint, m_ball.pos, pos, true);
 
 			Vector2 vUnitVector = GetUnitVector(GetAngle(startPoint,rPoint));
 			Vector2 posGoal1 = GetGoalPos(n)+new Vector2(-g_ct.widthGoal/2,0);
