@@ -392,36 +392,36 @@ public partial class Play : MonoBehaviour
 		doc.XmlResolver = null;
 		doc.LoadXml(xml.text);
 		XmlNodeList list = doc.GetElementsByTagName("msg");
-		foreach (XmlNode foo in list)
+		foreach (XmlNode nodeMsg in list)
 		{
-			XmlNode bar = foo.FirstChild;
+			XmlNode node = nodeMsg.FirstChild;
 			int i = 0;
-			while (foo.Attributes.GetNamedItem("id").Value == "RateUs")
+			while (nodeMsg.Attributes.GetNamedItem("id").Value == "RateUs")
 			{
 				if (++i > 100)
 					break;
 
-				switch (bar.Attributes.GetNamedItem("name").Value)
+				switch (node.Attributes.GetNamedItem("name").Value)
 				{
 					case "title":
-						sTitle = bar.FirstChild.Value;
+						sTitle = node.FirstChild.Value;
 						break;
 					case "msg":
-						sMsg = bar.FirstChild.Value;
+						sMsg = node.FirstChild.Value;
 						break;
 					case "yes":
-						sBtn1 = bar.FirstChild.Value;
+						sBtn1 = node.FirstChild.Value;
 						break;
 					case "later":
-						sBtn2 = bar.FirstChild.Value;
+						sBtn2 = node.FirstChild.Value;
 						break;
 					case "close":
-						sBtn3 = bar.FirstChild.Value;
+						sBtn3 = node.FirstChild.Value;
 						break;
 				}
 
-				bar = bar.NextSibling;
-				if (bar == null)
+				node = node.NextSibling;
+				if (node == null)
 					break;
 			}
 		}
@@ -474,55 +474,55 @@ public partial class Play : MonoBehaviour
 		doc.XmlResolver = null;
 		doc.LoadXml(xml.text);
 		XmlNodeList list = doc.GetElementsByTagName("scene");
-		foreach (XmlNode foo in list)
+		foreach (XmlNode nodeScene in list)
 		{
-			XmlNode bar = foo.FirstChild;
+			XmlNode node = nodeScene.FirstChild;
 			int i = 0;
-			while (foo.Attributes.GetNamedItem("id").Value == "sceneShot")
+			while (nodeScene.Attributes.GetNamedItem("id").Value == "sceneShot")
 			{
 				if (++i > 100)
 					break;
-				if (bar.Attributes.GetNamedItem("name").Value == sText)
+				if (node.Attributes.GetNamedItem("name").Value == sText)
 				{
-					sChStage = bar.FirstChild.Value;
+					sChStage = node.FirstChild.Value;
 					break;
 				}
-				bar = bar.NextSibling;
-				if (bar == null)
+				node = node.NextSibling;
+				if (node == null)
 					break;
 			}
 		}
 		list = doc.GetElementsByTagName("msg");
-		foreach (XmlNode foo in list)
+		foreach (XmlNode nodeMsg in list)
 		{
-			XmlNode bar = foo.FirstChild;
+			XmlNode node = nodeMsg.FirstChild;
 			int i = 0;
-			while (foo.Attributes.GetNamedItem("id").Value == "StageClearMsg")
+			while (nodeMsg.Attributes.GetNamedItem("id").Value == "StageClearMsg")
 			{
 				if (++i > 100)
 					break;
 
-				switch (bar.Attributes.GetNamedItem("name").Value)
+				switch (node.Attributes.GetNamedItem("name").Value)
 				{
 					case "title":
-						sChTitle = bar.FirstChild.Value;
+						sChTitle = node.FirstChild.Value;
 						break;
 					case "title2":
-						sChTitle2 = bar.FirstChild.Value;
+						sChTitle2 = node.FirstChild.Value;
 						break;
 					case "msg":
-						sChMsg = bar.FirstChild.Value;
+						sChMsg = node.FirstChild.Value;
 						break;
 					case "msg2":
-						sChMsg2 = bar.FirstChild.Value;
+						sChMsg2 = node.FirstChild.Value;
 						break;
 					case "close":
-						sChBtn0 = bar.FirstChild.Value;
+						sChBtn0 = node.FirstChild.Value;
 						break;
 				}
 
-				bar = bar.NextSibling;
-				if (bar == null)
+				node = node.NextSibling;
+				if (node == null)
 					break;
 			}
 		}
