@@ -562,15 +562,15 @@ public partial class Play : MonoBehaviour
 		ref Texture texture
 	)
 	{
-		int uu = m_player_[ n ,i ].param.nTexture;
+		int nTexture = m_player_[ n ,i ].param.nTexture;
 		m_meshPlayer2_[ n, i ].renderer.material.mainTexture = texture;
 		m_meshPlayer2_[ n, i ].renderer.material.mainTextureScale = new Vector2( 0.125f, 0.125f );
-		m_meshPlayer2_[ n, i ].renderer.material.mainTextureOffset = new Vector2( 0.125f * uu, 0.125f * ( g_.team_[ g_.nTeam_[ n ] ].nSkinUv % 8 ) );
+		m_meshPlayer2_[ n, i ].renderer.material.mainTextureOffset = new Vector2( 0.125f * nTexture, 0.125f * ( g_.team_[ g_.nTeam_[ n ] ].nSkinUv % 8 ) );
 		if( g_.player_[ g_.nTeam_[ n ], i ].nMesh != 0 )
 		{
 			m_meshFace_[ n ,i ].renderer.material.mainTexture = texture;
 			m_meshFace_[ n, i ].renderer.material.mainTextureScale = new Vector2( 0.125f, 0.125f );
-			m_meshFace_[ n, i ].renderer.material.mainTextureOffset = new Vector2( 0.125f * uu, 0.125f * ( g_.team_[ g_.nTeam_[ n ] ].nSkinUv % 8 ) );
+			m_meshFace_[ n, i ].renderer.material.mainTextureOffset = new Vector2( 0.125f * nTexture, 0.125f * ( g_.team_[ g_.nTeam_[ n ] ].nSkinUv % 8 ) );
 		}
 	}
 
