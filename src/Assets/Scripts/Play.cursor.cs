@@ -54,7 +54,7 @@ public partial class Play : MonoBehaviour
 	{
 		float z0, z1, a0, a1, rate, length0, length1, angle, angle_;
 		Vector3 vec, vec_;
-		bool b_ = (GetLength(player.move) < g_base.speedRun / 5);
+		bool bStop = (GetLength(player.move) < g_base.speedRun / 5);
 		player.nAnimMotion = 0;
 		SetAnimTrack(n, i, player.nAnimMotion);
 		if (player.nState == 32 && (player.timeAnimKick - m_time) < 500 && 
@@ -280,7 +280,7 @@ public partial class Play : MonoBehaviour
 		case 32:
 		case 34:
 			angle = GetAngle(playerVtl.pos, playerVtl.posKickTo);
-			if (b_) angle_ = GetAngle(player.pos, playerVtl.pos);
+			if (bStop) angle_ = GetAngle(player.pos, playerVtl.pos);
 			else angle_ = GetAngle(player.move);
 			player.angleAdjust = GetCalcAngle(GetAngle(playerVtl.vec) - angle) / (player.timeAnimKick - player.timeAnimBegin) / 1.5f;
 			if (player.vecTouch.y < -0.1f || Mathf.Abs(GetCalcAngle(angle - angle_)) > 180 * Mathf.Deg2Rad * 0.875f) {
