@@ -655,8 +655,8 @@ public partial class Play : MonoBehaviour {
 
 		int n;
 		float fDis;
-		float fDis2 = GetAngle(pos, GetGoalPos(team.n));
-		float fDis3;
+		float fAngleGoal = GetAngle(pos, GetGoalPos(team.n));
+		float fAngle;
 		float fDis4 = fLength;
 		{
 			n=-1;
@@ -674,8 +674,8 @@ public partial class Play : MonoBehaviour {
 			 	continue;
 			}
 
-			fDis3 = GetAngle(pos, (Vector2)player_[team.n,i].pos);
-			if(Mathf.Abs(GetCalcAngle(fDis2 - fDis3)) > Mathf.PI*2/3)
+			fAngle = GetAngle(pos, (Vector2)player_[team.n,i].pos);
+			if(Mathf.Abs(GetCalcAngle(fAngleGoal - fAngle)) > Mathf.PI*2/3)
 			{
 				continue;
 			}
