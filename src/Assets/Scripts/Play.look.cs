@@ -130,7 +130,6 @@ public partial class Play : MonoBehaviour
     {
         float   r       = GetLength(move0);
         float   theta   = GetAngle(move0) + GetAngle(m_posCamera,m_posCameraTo);
-        Vector2 ret     = (r * GetUnitVector(theta + Mathf.PI * 0.5f));
-        return ret;
+        return r * GetUnitVector(theta + Mathf.PI * 0.5f);
     }
 }
