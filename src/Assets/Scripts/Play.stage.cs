@@ -52,18 +52,18 @@ public partial class Play : MonoBehaviour
 
 	void SetShotStage()
 	{
-		int n1 = g_.nRondoScore / 120;
-		int n2 = g_.nRondoScore / 30 % 4;
-		int n3 = g_.nRondoScore / 10 % 3;
+		int nStage = g_.nRondoScore / 120;
+		int nSubStage = g_.nRondoScore / 30 % 4;
+		int nRound = g_.nRondoScore / 10 % 3;
 
 		int nPlayerCount1 = 0;
 		int nPlayerCount2 = 0;
 
-		if( n1 == 0 )
+		if( nStage == 0 )
 		{
-			if( n2 == 0 )
+			if( nSubStage == 0 )
 			{
-				switch( n3 )
+				switch( nRound )
 				{
 				case 0:
 					nPlayerCount1 = 1;
@@ -89,9 +89,9 @@ public partial class Play : MonoBehaviour
 				m_player_[ 1, 3 ].bStateSub_[ 8 ] = true;
 				m_player_[ 1, 4 ].bStateSub_[ 8 ] = true;
 			}
-			else if( n2 == 1 )
+			else if( nSubStage == 1 )
 			{
-				switch( n3 )
+				switch( nRound )
 				{
 				case 0:
 					nPlayerCount1 = 2;
@@ -107,9 +107,9 @@ public partial class Play : MonoBehaviour
 					break;
 				}
 			}
-			else if( n2 == 2 )
+			else if( nSubStage == 2 )
 			{
-				switch( n3 )
+				switch( nRound )
 				{
 				case 0:
 					nPlayerCount1 = 2;
@@ -135,10 +135,10 @@ public partial class Play : MonoBehaviour
 				m_player_[ 1, 3 ].bStateSub_[ 8 ] = true;
 				m_player_[ 1, 4 ].bStateSub_[ 8 ] = true;
 			}
-			else if( n2 == 3 )
+			else if( nSubStage == 3 )
 			{
 				nPlayerCount1 = 4;
-				switch( n3 )
+				switch( nRound )
 				{
 				case 0:
 					nPlayerCount2 = 2;
@@ -152,11 +152,11 @@ public partial class Play : MonoBehaviour
 				}
 			}
 		}
-		else if( n1 % 2 != 0 )
+		else if( nStage % 2 != 0 )
 		{
-			if( n2 == 0 )
+			if( nSubStage == 0 )
 			{
-				switch( n3 )
+				switch( nRound )
 				{
 				case 0:
 					nPlayerCount1 = 2;
@@ -171,14 +171,14 @@ public partial class Play : MonoBehaviour
 					nPlayerCount2 = 3;
 					break;
 				}
-				if( ( n1 % 8 ) >= 3 && n3 > 0 )
+				if( ( nStage % 8 ) >= 3 && nRound > 0 )
 				{
 					nPlayerCount2 += 1;
 				}
 			}
-			else if( n2 == 1 )
+			else if( nSubStage == 1 )
 			{
-				switch( n3 )
+				switch( nRound )
 				{
 				case 0:
 					nPlayerCount1 = 2;
@@ -193,14 +193,14 @@ public partial class Play : MonoBehaviour
 					nPlayerCount2 = 3;
 					break;
 				}
-				if( ( n1 % 8 ) >= 5 && n3 > 0 )
+				if( ( nStage % 8 ) >= 5 && nRound > 0 )
 				{
 					nPlayerCount2 += 1;
 				}
 			}
-			else if( n2 == 2 )
+			else if( nSubStage == 2 )
 			{
-				switch( n3 )
+				switch( nRound )
 				{
 				case 0:
 					nPlayerCount1 = 4;
@@ -216,11 +216,11 @@ public partial class Play : MonoBehaviour
 					break;
 				}
 			}
-			else if( n2 == 3 )
+			else if( nSubStage == 3 )
 			{
-				if( n1 < 8 )
+				if( nStage < 8 )
 				{
-					switch( n1 % 8 )
+					switch( nStage % 8 )
 					{
 					case 0:
 						nPlayerCount1 = 4;
@@ -255,7 +255,7 @@ public partial class Play : MonoBehaviour
 						nPlayerCount2 = 6;
 						break;
 					}
-					switch( n3 )
+					switch( nRound )
 					{
 					case 0:
 						nPlayerCount2 = Max( 3, nPlayerCount2 - 2 );
@@ -267,7 +267,7 @@ public partial class Play : MonoBehaviour
 				}
 				else
 				{
-					switch( n1 % 8 )
+					switch( nStage % 8 )
 					{
 					case 0:
 						nPlayerCount1 = 5;
@@ -302,7 +302,7 @@ public partial class Play : MonoBehaviour
 						nPlayerCount2 = 6;
 						break;
 					}
-					switch( n3 )
+					switch( nRound )
 					{
 					case 0:
 						nPlayerCount2 = Max( 3, nPlayerCount2 - 1 );
@@ -316,9 +316,9 @@ public partial class Play : MonoBehaviour
 		}
 		else
 		{
-			if( n2 == 0 )
+			if( nSubStage == 0 )
 			{
-				switch( n3 )
+				switch( nRound )
 				{
 				case 0:
 					nPlayerCount1 = 3;
@@ -333,16 +333,16 @@ public partial class Play : MonoBehaviour
 					nPlayerCount2 = 3;
 					break;
 				}
-				if( ( n1 % 8 >= 4 ) && n3 > 0 )
+				if( ( nStage % 8 >= 4 ) && nRound > 0 )
 				{
 					nPlayerCount2 += 1;
 				}
 			}
-			else if( n2 == 1 )
+			else if( nSubStage == 1 )
 			{
-				if( n1 < 8 )
+				if( nStage < 8 )
 				{
-					switch( n3 )
+					switch( nRound )
 					{
 					case 0:
 						nPlayerCount1 = 1;
@@ -360,7 +360,7 @@ public partial class Play : MonoBehaviour
 				}
 				else
 				{
-					switch( n3 )
+					switch( nRound )
 					{
 					case 0:
 						nPlayerCount1 = 3;
@@ -375,15 +375,15 @@ public partial class Play : MonoBehaviour
 						nPlayerCount2 = 3;
 						break;
 					}
-					if( ( n1 % 8 >= 4 ) && n3 > 0 )
+					if( ( nStage % 8 >= 4 ) && nRound > 0 )
 					{
 						nPlayerCount2 += 1;
 					}
 				}
 			}
-			else if( n2 == 2 )
+			else if( nSubStage == 2 )
 			{
-				switch( n3 )
+				switch( nRound )
 				{
 				case 0:
 					nPlayerCount1 = 5;
@@ -399,11 +399,11 @@ public partial class Play : MonoBehaviour
 					break;
 				}
 			}
-			else if( n2 == 3 )
+			else if( nSubStage == 3 )
 			{
-				if( n1 < 8 )
+				if( nStage < 8 )
 				{
-					switch( n1 % 8 )
+					switch( nStage % 8 )
 					{
 					case 0:
 						nPlayerCount1 = 4;
@@ -438,7 +438,7 @@ public partial class Play : MonoBehaviour
 						nPlayerCount2 = 6;
 						break;
 					}
-					switch( n3 )
+					switch( nRound )
 					{
 					case 0:
 						nPlayerCount2 = Max( 3, nPlayerCount2 - 2 );
@@ -450,7 +450,7 @@ public partial class Play : MonoBehaviour
 				}
 				else
 				{
-					switch( n1 % 8 )
+					switch( nStage % 8 )
 					{
 					case 0:
 						nPlayerCount1 = 5;
@@ -485,7 +485,7 @@ public partial class Play : MonoBehaviour
 						nPlayerCount2 = 6;
 						break;
 					}
-					switch( n3 )
+					switch( nRound )
 					{
 					case 0:
 						nPlayerCount2 = Max( 3, nPlayerCount2 - 1 );
@@ -518,13 +518,13 @@ public partial class Play : MonoBehaviour
 		{
 			m_team_[ 0 ].nKickerPlayer = 0;
 		}
-		else if( 0 < n1 && n1 < 8 && ( n1 % 2 == 0 ) && n2 == 1 )
+		else if( 0 < nStage && nStage < 8 && ( nStage % 2 == 0 ) && nSubStage == 1 )
 		{
 			m_team_[ 0 ].nKickerPlayer = 0;
 		}
 		else
 		{
-			switch( n3 )
+			switch( nRound )
 			{
 			case 0:
 				m_team_[ 0 ].nKickerPlayer = 0;
@@ -596,21 +596,21 @@ public partial class Play : MonoBehaviour
 		else uSpeed = -13;
 		if( n == 1 )
 		{
-			int n1 = g_.nRondoScore / 120;
-			int n2 = g_.nRondoScore / 30 % 4;
-			int n3 = g_.nRondoScore / 10 % 3;
+			int nStage = g_.nRondoScore / 120;
+			int nSubStage = g_.nRondoScore / 30 % 4;
+			int nRound = g_.nRondoScore / 10 % 3;
 
-			if( n1 == 0 && n2 == 1 )
+			if( nStage == 0 && nSubStage == 1 )
 			{
-				if( n3 == 0 )
+				if( nRound == 0 )
 				{
 					uSpeed = -23;
 				}
-				else if( n3 == 1 )
+				else if( nRound == 1 )
 				{
 					uSpeed = -23;
 				}
-				else if( n3 == 2 )
+				else if( nRound == 2 )
 				{
 					uSpeed = -18;
 				}
@@ -618,7 +618,7 @@ public partial class Play : MonoBehaviour
 
 			if( player.nPosition == 3 )
 			{
-				switch( n1 )
+				switch( nStage )
 				{
 				case 0:
 					uSpeed = -23;
