@@ -218,9 +218,9 @@ public partial class Play : MonoBehaviour {
   private void GetShotStageField(ref float width, ref float height)
   {
     float mag;
-    int courceID = g_.nRondoScore / 120;
-    int setTable = (g_.nRondoScore / 30) % 4;
-    int scTbl = (g_.nRondoScore / 10) % 3;
+    int nStage = g_.nRondoScore / 120;
+    int nSubStage = (g_.nRondoScore / 30) % 4;
+    int nRound = (g_.nRondoScore / 10) % 3;
     m_uiShade = GameObject.Find("cvsArrow/imgShade");
     m_uiFinger = GameObject.Find("cvsPoint/imgFinger");
     m_uiFinger2 = GameObject.Find("cvsPoint/imgFinger/imgFinger2");
@@ -242,9 +242,9 @@ public partial class Play : MonoBehaviour {
     }
     m_uiFinger.transform.localScale = new Vector3(mag, mag, mag);
 
-    if (courceID == 0)
+    if (nStage == 0)
     {
-      if (setTable == 0)
+      if (nSubStage == 0)
       {
         GameObject.Find("cvsArrow").GetComponent<Canvas>().enabled = true;
         GameObject l_swipe = GameObject.Find("cvsArrow/imgSwipe");
@@ -262,7 +262,7 @@ public partial class Play : MonoBehaviour {
         GameObject l_run_h = GameObject.Find("cvsArrow/imgRun/imgRunH");
         GameObject l_l_drag_h = GameObject.Find("cvsArrow/imgLSwipe/imgLSwipeH");
         GameObject l_swipe_c = GameObject.Find("cvsArrow/imgSwipe/imgSwipeC");
-        switch (scTbl)
+        switch (nRound)
         {
           case 0:
             width = g_ct.width * 0.575f;
@@ -284,13 +284,13 @@ public partial class Play : MonoBehaviour {
             break;
         }
       }
-      else if (setTable == 1)
+      else if (nSubStage == 1)
       {
         width = g_ct.width * 0.575f;
         height = g_ct.height * 0.50f;
 
 
-        if (scTbl == 0)
+        if (nRound == 0)
         {
           GameObject.Find("cvsArrow").GetComponent<Canvas>().enabled = true;
           GameObject l_swipe = GameObject.Find("cvsArrow/imgSwipe");
@@ -300,7 +300,7 @@ public partial class Play : MonoBehaviour {
         }
 
       }
-      else if (setTable == 2)
+      else if (nSubStage == 2)
       {
 
         GameObject.Find("cvsArrow").GetComponent<Canvas>().enabled = true;
@@ -321,7 +321,7 @@ public partial class Play : MonoBehaviour {
         height = g_ct.height * 0.40f;
 
 
-        switch (scTbl)
+        switch (nRound)
         {
           case 0:
             DrawArrow(width, height, new Vector2(0.835f, 0.33f), new Vector2(0.615f, 0.37f), ref l_swipe, ref l_swipe_h, ref l_swipe_c);
@@ -351,7 +351,7 @@ public partial class Play : MonoBehaviour {
     }
     else
     {
-      switch (setTable)
+      switch (nSubStage)
       {
         case 0:
           width = g_ct.width * 0.75f;
@@ -372,7 +372,7 @@ public partial class Play : MonoBehaviour {
 
       }
 
-      if (g_.nRunToSpace == 1 && courceID == 1 && setTable == 2 && scTbl == 0)
+      if (g_.nRunToSpace == 1 && nStage == 1 && nSubStage == 2 && nRound == 0)
       {
 
         GameObject.Find("cvsArrow").GetComponent<Canvas>().enabled = true;
