@@ -444,12 +444,6 @@ public partial class Play : MonoBehaviour
 			}
 			if (n != m_nDispTime) {
 				m_nDispTime = n;
-				int n0;
-				if (g_play.nTime >= 4) {
-					n0 = 45;
-				} else {
-					n0 = 0;
-				}
 				string str;
 				switch (g_play.nTime) {
 					case 1: str = "1st " + m_nDispTime + "'"; break;
