@@ -1,6 +1,4 @@
 using UnityEngine;
-using System;
-using UnityEngine.Advertisements;
 
 public partial class Play : MonoBehaviour
 {

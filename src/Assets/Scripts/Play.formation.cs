@@ -1,6 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.SocialPlatforms;
 
 #if UNITY_5 || UNITY_IOS || UNITY_IPHONE || UNITY_TVOS
 #if UNITY_IOS || UNITY_IPHONE || UNITY_TVOS

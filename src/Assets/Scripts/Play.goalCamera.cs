@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using System.Xml.Serialization;
 
 public partial class Play : MonoBehaviour {
 	void CollideGoal(ref BALL ball, int n, Vector3 posOld) {

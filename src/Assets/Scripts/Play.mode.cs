@@ -1,7 +1,5 @@
 using UnityEngine;
-using UnityEngine.UI;
 using System;
-using System.Xml.Serialization;
 
 public partial class Play : MonoBehaviour {
 	void Update_mode() {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 
 using System.Collections;
 using System.Collections.Generic;
@@ -8,7 +7,6 @@ using UnityEngine.Advertisements;
 
 using UnityEngine.UI;
 using System.Xml;
-using System.Xml.Serialization;
 
 
 public class scriptShot : MonoBehaviour {
